@@ -1,0 +1,32 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class ZoomBtn : MonoBehaviour
+{
+    Tween tween;    
+    private void OnEnable()
+    {
+        playBtn();
+    }
+
+    public void playBtn()
+    {
+        tween = gameObject.transform.DOScale(new Vector3(1.05f, 1.05f, 1f), 0.5f).SetUpdate(true).OnComplete(delegate {
+            gameObject.transform.DOScale(new Vector3(1f, 1f, 1f), 0.5f).SetUpdate(true).OnComplete(delegate
+            {
+                playBtn();
+            });
+        });
+    }
+    void Update()
+    {
+    }
+    private void OnDestroy()
+    {
+        tween.Kill();
+    }
+    public void KillZoom()
+    {
+        tween.Kill();
+    }
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using Kitchen;
+
+public class CusAI : MonoBehaviour {
+	[SerializeField]
+	private Transform targetBegin;
+
+	[SerializeField]
+	private Transform targetEnd;
+
+	private int spawnIndex;
+	private float timeWalk = 15f;
+
+	void OnEnable()
+	{
+		spawnIndex = UnityEngine.Random.Range(0, 2);
+		if (spawnIndex == 0)
+		{
+			transform.position = targetBegin.position;
+		}
+		else
+		{
+			transform.localEulerAngles = new Vector3(0, 180, 0);
+			transform.position = targetEnd.position;
+		}
+		timeWalk = UnityEngine.Random.Range(15, 20);
+	}
+
+	private IEnumerator Start()
+	{
+		yield return new WaitForSeconds(0.5f);
+		if (spawnIndex == 0)
+		{
+			LeanTween.move(gameObject, targetEnd.position, timeWalk).setOnComplete(() =>
+			{
+				gameObject.SetActive(false);
+			});
+		}
+		else
+		{
+			LeanTween.move(gameObject, targetBegin.position, timeWalk).setOnComplete(() =>
+			{
+				gameObject.SetActive(false);
+			});
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class PlaySmoke : MonoBehaviour
+{
+    void OnEnable()
+    {
+        gameObject.GetComponent<ParticleSystem>().Play();
+    }
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

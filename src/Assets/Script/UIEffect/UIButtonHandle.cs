@@ -1,0 +1,67 @@
+using System;
+using DG.Tweening;
+using DG.Tweening.Plugins.Options;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(EventTrigger))]
+public class UIButtonHandle : MonoBehaviour
+{
+    private EventTrigger eventTrigger;
+
+    private Tween tween;
+
+    private void Start()
+    {
+        eventTrigger = GetComponent<EventTrigger>();
+        AddEventTriggerListener(eventTrigger, EventTriggerType.PointerDown, OnPlayEffect);
+    }
+
+    private void ScaleButton(BaseEventData eventData)
+    {
+        PointerEventData pointerEventData = (PointerEventData)eventData;
+        transform.DOScale(new Vector3(0.92f, 0.92f, 0.92f), 0.3f).SetUpdate(true);
+    }
+
+    private void OnExitHover(BaseEventData eventData)
+    {
+        PointerEventData pointerEventData = (PointerEventData)eventData;
+    }
+
+    private void ScaleOriginButton(BaseEventData eventData)
+    {
+        transform.DOScale(Vector3.one, 0.3f).SetUpdate(true).SetEase(Ease.OutBack).OnComplete((TweenCallback)delegate
+        {
+        });
+    }
+
+    private static void AddEventTriggerListener(EventTrigger trigger, EventTriggerType eventType, Action<BaseEventData> callback)
+    {
+        EventTrigger.Entry entry = new EventTrigger.Entry();
+        entry.eventID = eventType;
+        entry.callback = new EventTrigger.TriggerEvent();
+        entry.callback.AddListener(callback.Invoke);
+        trigger.triggers.Add(entry);
+    }
+
+    private void OnPlayEffect(BaseEventData eventData)
+    {
+        tween = transform.DOScale(new Vector3(1.1f, 0.95f, 1f), 0.1f).SetUpdate(true).OnComplete((TweenCallback)delegate
+        {
+            transform.DOScale(new Vector3(1f, 1.2f, 0f), 0.1f).SetUpdate(true).OnComplete((TweenCallback)delegate
+            {
+                transform.DOScale(new Vector3(1.1f, 0.95f, 1f), 0.1f).SetUpdate(true).OnComplete((TweenCallback)delegate
+                {
+                    transform.DOScale(new Vector3(1f, 1f, 1f), 0.1f).SetUpdate(true);
+                });
+            });
+        });
+    }
+
+    private void OnDestroy()
+    {
+        tween.Kill(true);
+    }
+}

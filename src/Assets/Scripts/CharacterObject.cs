@@ -1,0 +1,7 @@
+using DG.Tweening;
+using UnityEngine;
+
+public partial class CharacterObject : MonoBehaviour
+{
+    private static float deltaSpeed = 0;
+}

@@ -1,0 +1,5 @@
+public class DataFriends
+{
+    public string id;
+    public string name;
+}
