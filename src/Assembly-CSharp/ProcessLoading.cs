@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Ads;
 using DG.Tweening;
 using GameSupport;
 using Spine.Unity;

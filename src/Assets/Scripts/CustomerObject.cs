@@ -495,7 +495,7 @@ public class CustomerObject : MonoBehaviour
 
 	}
 
-	public void AnimationPlay(SkeletonDataAsset DataAsset, string AnimName, bool loop, float speed, bool StateMove)
+	public void AnimationPlay(SkeletonDataAsset DataAsset, string AnimName, bool loop = true, float speed = 1f, bool StateMove = false)
 	{
 		if (string.IsNullOrEmpty(DataAssetName) || DataAssetName != DataAsset.name)
 		{

@@ -3,7 +3,6 @@ using UnityEngine;
 
 public partial class CharacterObject : MonoBehaviour
 {
-    private static float deltaSpeed = 0;
 
     void StateCharDone()
     {

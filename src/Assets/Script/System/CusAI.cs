@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Kitchen;
 
 public class CusAI : MonoBehaviour {
 	[SerializeField]

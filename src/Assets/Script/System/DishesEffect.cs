@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kitchen;
 
 public class DishesEffect : MonoBehaviour
 {

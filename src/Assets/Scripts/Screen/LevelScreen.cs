@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Facebook.Unity;
 using GameSupport;
-using GameSupport.Downloader;
 using LitJson;
 using Mono.Data.Sqlite;
 using TypingFX;

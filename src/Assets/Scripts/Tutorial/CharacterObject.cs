@@ -62,7 +62,6 @@ public partial class CharacterObject : MonoBehaviour
     private bool isIdle;
     private bool CharInBar;
     private bool CharOutBar;
-    private static float deltaSpeed;
 
     void OnEnable()
     {

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using DG.Tweening;
-using GameWin;
 using TMPro;
 
 public class UIBoostInfo : MonoBehaviour

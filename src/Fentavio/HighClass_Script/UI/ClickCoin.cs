@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine.UI;
-using static GameSupport;
+using GameSupport;
 
 public class ClickCoin : MonoBehaviour, IPointerDownHandler
 {

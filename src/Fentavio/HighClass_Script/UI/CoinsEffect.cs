@@ -1,7 +1,7 @@
 using BW.Common;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using static GameSupport;
+using GameSupport;
 
 public class CoinsEffect : MonoBehaviour ,IPointerDownHandler
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using GameSupport;
+using Spine;
 using Spine.Unity;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -76,7 +77,7 @@ public partial class CharacterObject : MonoBehaviour
 
     #region Action
 
-    protected void AnimationPlay(string AnimName, bool loop, float speed, bool StateMove)
+    protected void AnimationPlay(string AnimName, bool loop, float speed = 1f, bool StateMove = false)
     {
         TrackEntry entry = ObjSkeleton.state.SetAnimation(0, AnimName, loop);
         entry.timeScale = speed;

@@ -1,5 +1,4 @@
 using Facebook.Unity;
-using valnotixAllScores.simple;
 using UnityEngine;
 
 

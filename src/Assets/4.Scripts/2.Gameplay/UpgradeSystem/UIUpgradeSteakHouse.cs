@@ -212,14 +212,14 @@ public class UIUpgradeSteakHouse : MonoBehaviour
                 PlayerPrefs.HasKey("NoAds") == false)
             {
                 AdsController.instance.ShowAdMobInter(AdsController.AdLocation.LevelComplete);
-                GameSetting.OnLogEvent("Ads GameWin");
+                GameSetting.OnLogEvent("Ads GameWin", 1);
                 GameSetting.MaxAdsEndgameTemp = 0;
                 PlayerPrefs.SetInt("MaxAdsEndgameTemp", GameSetting.MaxAdsEndgameTemp);
             }
 
             if (TopBar.instance != null)
             {
-                TopBar.instance.Loading();
+                TopBar.instance.Loading(0, GameConstan.id_map);
             }
         }
         else

@@ -86,7 +86,7 @@ public class HeartTimeLest : MonoBehaviour
         return currentBubbleType;
     }
 
-    public void AddTimes(int _time)
+    public void AddTimes(float _time)
     {
         isAddTime = true;
         timeTemp += _time;

@@ -1,0 +1,117 @@
+// The start's host: plays Unity's part for the game in src/ (data folder, scenes, frames, typed commands).
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Mono.Data.Sqlite;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Player
+{
+    public class GameHost
+    {
+        public const float FrameTime = 1f / 30f;
+        public string DataPath { get; }
+
+        public GameHost(string dataPath)
+        {
+            DataPath = Path.GetFullPath(dataPath);
+            Directory.CreateDirectory(DataPath);
+            EngineHost.Reset();
+            EngineHost.DataPath = DataPath;
+            SqliteSetup.EnsureDatabase(Path.Combine(DataPath, GameConstan.dataName), Path.Combine(AppContext.BaseDirectory, "DataCSC_11.sql"));
+            EngineHost.SceneBuilder = Scenes.Build;
+            EngineHost.ResourceLoader = Prefabs.Load;
+        }
+
+        public void Start()
+        {
+            SceneManager.LoadScene(0);
+            EngineHost.Frame(FrameTime);
+        }
+
+        public void Wait(float seconds)
+        {
+            for (int i = (int)Math.Round(seconds / FrameTime); i > 0; i--) EngineHost.Frame(FrameTime);
+        }
+
+        // Runs one typed command; returns what it prints, or null for `quit`.
+        public string Execute(string line)
+        {
+            string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return "";
+            try
+            {
+                switch (words[0])
+                {
+                    case "quit": return null;
+                    case "scene": return "scene " + SceneManager.GetActiveScene().buildIndex + ": " + string.Join(", ", Roots().Select(g => g.name));
+                    case "wait": Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
+                    case "tap": return Tap(words[1], words.Skip(2).ToArray());
+                    case "show": return words[1] + " = " + Format(Show(words[1]));
+                    default: return "error: unknown command " + words[0];
+                }
+            }
+            catch (TargetInvocationException e) { return "error: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message; }
+            catch (Exception e) { return "error: " + e.Message; }
+        }
+
+        public static GameObject[] Roots() =>
+            EngineHost.LiveObjects.OfType<GameObject>().Where(g => g.transform.parent == null && !g.name.StartsWith("[")).ToArray();
+
+        public string Tap(string target, params string[] args)
+        {
+            var (type, name) = Split(target);
+            var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+                .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length)
+                ?? throw new Exception("no method " + target + " with " + args.Length + " arguments");
+            object self = method.IsStatic ? null : Active(type);
+            var pars = method.GetParameters();
+            object result = method.Invoke(self, args.Select((a, i) => Convert(a, pars[i].ParameterType)).ToArray());
+            return method.ReturnType == typeof(void) ? "" : Format(result);
+        }
+
+        public object Show(string target)
+        {
+            var (type, name) = Split(target);
+            const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
+            MemberInfo member = (MemberInfo)type.GetField(name, all) ?? type.GetProperty(name, all) ?? throw new Exception("no member " + target);
+            bool isStatic = member is FieldInfo f ? f.IsStatic : ((PropertyInfo)member).GetMethod.IsStatic;
+            object self = isStatic ? null : Active(type);
+            return member is FieldInfo fi ? fi.GetValue(self) : ((PropertyInfo)member).GetValue(self);
+        }
+
+        static Component Active(Type type) =>
+            (Component)UnityEngine.Object.FindObjectOfType(type) ?? throw new Exception("no active " + type.Name);
+
+        static (Type, string) Split(string target)
+        {
+            int dot = target.LastIndexOf('.');
+            if (dot < 0) throw new Exception("use Type.member: " + target);
+            string typeName = target.Substring(0, dot);
+            Type type = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name is "Game" or "Stubs")
+                .SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.FullName == typeName || t.Name == typeName)
+                ?? throw new Exception("unknown type " + typeName);
+            return (type, target.Substring(dot + 1));
+        }
+
+        static object Convert(string text, Type type)
+        {
+            if (type.IsEnum) return Enum.Parse(type, text, true);
+            if (type == typeof(bool)) return text == "1" || text.Equals("true", StringComparison.OrdinalIgnoreCase);
+            return System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        public static string Format(object value) => value switch
+        {
+            null => "null",
+            string s => s,
+            UnityEngine.Object o => o ? o.name : "null",
+            IEnumerable e => "[" + string.Join(", ", e.Cast<object>().Select(Format)) + "]",
+            IFormattable f => f.ToString(null, System.Globalization.CultureInfo.InvariantCulture),
+            _ => value.ToString()
+        };
+    }
+}

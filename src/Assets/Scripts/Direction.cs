@@ -1,0 +1,5 @@
+// A customer's walking direction.
+public enum Direction
+{
+    NONE
+}

@@ -1,0 +1,4 @@
+// A customer's state (the scenes name no value).
+public enum PersonState
+{
+}

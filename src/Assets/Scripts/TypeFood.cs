@@ -1,0 +1,6 @@
+// What waits on a Steakhouse bar.
+public enum TypeFood
+{
+    BITTET,
+    CHICKEN
+}

@@ -1,0 +1,31 @@
+// The stations of the Seafood and Steakhouse kitchens that a chef or customer is sent to.
+public enum TypeMovePos
+{
+    POINT1,
+    POINT2,
+    POINT3,
+    POINT4,
+    POINT5,
+    POINT6,
+    POINT7,
+    POINT8,
+    PAN1,
+    PAN2,
+    PAN3,
+    PAN4,
+    BAR1,
+    BAR2,
+    BARWAIT1,
+    CHAIR1,
+    CHAIR2,
+    CHAIR3,
+    CHAIR4,
+    TABLE1,
+    TABLE2,
+    COFFEE,
+    TRAYCOFFEE,
+    SOUP,
+    TRAYSOUP,
+    BANHKEM1,
+    RECYCLE
+}
