@@ -8,7 +8,7 @@ using Mono.Data.Sqlite;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-namespace Player
+namespace GamePlayer
 {
     public class GameHost
     {
@@ -23,7 +23,7 @@ namespace Player
             EngineHost.DataPath = DataPath;
             SqliteSetup.EnsureDatabase(Path.Combine(DataPath, GameConstan.dataName), Path.Combine(AppContext.BaseDirectory, "DataCSC_11.sql"));
             EngineHost.SceneBuilder = Scenes.Build;
-            EngineHost.ResourceLoader = Prefabs.Load;
+            EngineHost.ResourceLoader = Scenes.LoadPrefab;
         }
 
         public void Start()

@@ -2,10 +2,11 @@
 using System;
 using UnityEngine;
 
-namespace Player
+namespace GamePlayer
 {
-    public static class Prefabs
+    public static partial class Scenes
     {
-        public static UnityEngine.Object Load(string path, Type type) => null;
+        public static UnityEngine.Object LoadPrefab(string path, Type type) =>
+            type.IsAssignableFrom(typeof(GameObject)) ? MapPrefab(path) ?? BurgerPrefab(path) ?? SeafoodPrefab(path) ?? SteakhousePrefab(path) : null;
     }
 }

@@ -2,7 +2,7 @@
 using System;
 using UnityEngine;
 
-namespace Player
+namespace GamePlayer
 {
     public static class Program
     {

@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace Player
+namespace GamePlayer
 {
     public static partial class Scenes
     {
@@ -12,9 +12,31 @@ namespace Player
             switch (index)
             {
                 case 0: Start(); break;
-                default: EngineHost.Log("error: no builder for scene " + index); break;
+                case 2: Map(); break;
+                case 3: Burger(); break;
+                case 4: Seafood(); break;
+                case 5: Steakhouse(); break;
+                default: EngineHost.Log("error: no builder for scene " + index); return;
             }
+            AddUpgrades(index);
+            AddShop(index);
+            AddBoosts(index);
+            AddBonus(index);
+            AddSettings(index);
+            AddFacebook(index);
+            AddTutorial(index);
+            AddPopups(index);
         }
+
+        // What each job adds to the scenes it runs in (one file a job).
+        static partial void AddUpgrades(int scene);
+        static partial void AddShop(int scene);
+        static partial void AddBoosts(int scene);
+        static partial void AddBonus(int scene);
+        static partial void AddSettings(int scene);
+        static partial void AddFacebook(int scene);
+        static partial void AddTutorial(int scene);
+        static partial void AddPopups(int scene);
 
         // Scene 0: the loading screen, the terms popup, the database readers and the managers kept across scenes.
         static void Start()
