@@ -1,8 +1,5 @@
-// Stand-in for Firebase.Analytics (src/ only names the namespace; an event would be printed, nothing is sent).
+// Stand-in for Firebase.Analytics (src/ imports its namespace and calls nothing in it).
 namespace Firebase.Analytics
 {
-    public static class FirebaseAnalytics
-    {
-        public static void LogEvent(string name) { UnityEngine.Debug.Log("Firebase: " + name); }
-    }
+    public static class FirebaseAnalytics { }
 }

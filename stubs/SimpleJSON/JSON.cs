@@ -1,13 +1,5 @@
-// Stand-in for SimpleJSON (ClickCoin.cs names the namespace and calls nothing in it): JSON.Parse hands on to System.Text.Json.
-using System.Text.Json.Nodes;
-
+// Stand-in for SimpleJSON (ClickCoin.cs imports its namespace and calls nothing in it).
 namespace SimpleJSON
 {
-    public static class JSON
-    {
-        public static JsonNode Parse(string text)
-        {
-            return JsonNode.Parse(text);
-        }
-    }
+    public static class JSON { }
 }
