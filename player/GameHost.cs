@@ -67,7 +67,7 @@ namespace GamePlayer
             var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
                 .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length)
                 ?? throw new Exception("no method " + target + " with " + args.Length + " arguments");
-            object self = method.IsStatic ? null : Active(type);
+            object self = method.IsStatic ? null : Active(type, target);
             var pars = method.GetParameters();
             object result = method.Invoke(self, args.Select((a, i) => Convert(a, pars[i].ParameterType)).ToArray());
             return method.ReturnType == typeof(void) ? "" : Format(result);
@@ -79,18 +79,24 @@ namespace GamePlayer
             const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
             MemberInfo member = (MemberInfo)type.GetField(name, all) ?? type.GetProperty(name, all) ?? throw new Exception("no member " + target);
             bool isStatic = member is FieldInfo f ? f.IsStatic : ((PropertyInfo)member).GetMethod.IsStatic;
-            object self = isStatic ? null : Active(type);
+            object self = isStatic ? null : Active(type, target);
             return member is FieldInfo fi ? fi.GetValue(self) : ((PropertyInfo)member).GetValue(self);
         }
 
-        static Component Active(Type type) =>
-            (Component)UnityEngine.Object.FindObjectOfType(type) ?? throw new Exception("no active " + type.Name);
+        // The live component of that type; `Type@Name.member` picks the one on the object named Name (one station of many).
+        static Component Active(Type type, string target)
+        {
+            int at = target.IndexOf('@'), dot = target.LastIndexOf('.');
+            string name = at < 0 ? null : target.Substring(at + 1, dot - at - 1);
+            return (Component)UnityEngine.Object.FindObjectsOfType(type).FirstOrDefault(o => name == null || ((Component)o).gameObject.name == name)
+                ?? throw new Exception("no active " + type.Name + (name == null ? "" : " on " + name));
+        }
 
         static (Type, string) Split(string target)
         {
             int dot = target.LastIndexOf('.');
             if (dot < 0) throw new Exception("use Type.member: " + target);
-            string typeName = target.Substring(0, dot);
+            string typeName = target.Substring(0, dot).Split('@')[0];
             Type type = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name is "Game" or "Stubs")
                 .SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.FullName == typeName || t.Name == typeName)
                 ?? throw new Exception("unknown type " + typeName);
@@ -108,6 +114,7 @@ namespace GamePlayer
         {
             null => "null",
             string s => s,
+            UnityEngine.UI.Text t => t ? t.text : "null",
             UnityEngine.Object o => o ? o.name : "null",
             IEnumerable e => "[" + string.Join(", ", e.Cast<object>().Select(Format)) + "]",
             IFormattable f => f.ToString(null, System.Globalization.CultureInfo.InvariantCulture),

@@ -45,10 +45,11 @@ namespace GamePlayer
         public static void Fill(params GameObject[] roots)
         {
             foreach (var root in roots)
-                foreach (var script in root.GetComponentsInChildren<MonoBehaviour>(true)) Fill(script, roots, 0);
+                foreach (var script in root.GetComponentsInChildren<MonoBehaviour>(true)) Fill(script, script.gameObject, roots, 0);
         }
 
-        static void Fill(Component script, GameObject[] roots, int depth)
+        // Fills a script's (or a nested serializable object's) fields; new children go under owner.
+        static void Fill(object script, GameObject owner, GameObject[] roots, int depth)
         {
             for (Type t = script.GetType(); t != null && t.Assembly.GetName().Name == "Game"; t = t.BaseType)
                 foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -56,7 +57,7 @@ namespace GamePlayer
                     if (!(field.IsPublic || field.IsDefined(typeof(SerializeField))) || field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute))) continue;
                     object value = field.GetValue(script);
                     if (value is UnityEngine.Object o ? o : value != null) continue;
-                    field.SetValue(script, Make(field.FieldType, field.Name, script.gameObject, roots, depth));
+                    field.SetValue(script, Make(field.FieldType, field.Name, owner, roots, depth));
                 }
         }
 
@@ -73,7 +74,7 @@ namespace GamePlayer
                     var existing = roots.SelectMany(r => r.GetComponentsInChildren(type, true)).FirstOrDefault();
                     if (existing || depth >= 2) return existing;
                     var made = Add(owner, name, type);
-                    Fill(made, roots, depth + 1);
+                    Fill(made, made.gameObject, roots, depth + 1);
                     return made;
                 }
                 return Add(owner, name, type);
@@ -81,7 +82,11 @@ namespace GamePlayer
             if (typeof(UnityEngine.Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
                 return Resources.Load("blank/" + name, type);
             if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(UnityEngine.Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
-                return Activator.CreateInstance(type);
+            {
+                object made = Activator.CreateInstance(type);
+                if (depth < 2) Fill(made, owner, roots, depth + 1);
+                return made;
+            }
             return null;
         }
     }

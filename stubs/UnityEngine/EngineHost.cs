@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
 
@@ -41,6 +42,13 @@ namespace UnityEngine
         }
 
         public static void Seed(int seed) { Random.rng = new System.Random(seed); }
+
+        // The application leaves (paused) or comes back: each live script hears OnApplicationFocus and OnApplicationPause, as Unity sends them.
+        public static void Pause(bool paused)
+        {
+            foreach (var b in behaviours.ToArray())
+                if (!b.destroyed && b.isActiveAndEnabled) { b.Call("OnApplicationFocus", !paused); b.Call("OnApplicationPause", paused); }
+        }
 
         public static void Frame(float dt)
         {
@@ -94,6 +102,7 @@ namespace UnityEngine
             PlayerPrefs.Drop();
             Resources.cache.Clear();
             SceneManager.ResetScenes();
+            Facebook.Unity.AccessToken.CurrentAccessToken = null;
         }
 
         internal static void Report(Exception e)
@@ -101,9 +110,10 @@ namespace UnityEngine
             while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
             string where = "";
             var frames = new StackTrace(e).GetFrames();
-            if (frames != null && frames.Length > 0 && frames[0].GetMethod() != null)
+            var frame = frames?.FirstOrDefault(f => f.GetMethod()?.DeclaringType?.Namespace is not ("Internal.Runtime.CompilerHelpers" or "System")) ?? frames?.FirstOrDefault();
+            if (frame != null && frame.GetMethod() != null)
             {
-                var m = frames[0].GetMethod();
+                var m = frame.GetMethod();
                 where = " at " + (m.DeclaringType != null ? m.DeclaringType.FullName + "." : "") + m.Name;
             }
             Log("Exception: " + e.GetType().FullName + ": " + e.Message + where);

@@ -403,7 +403,7 @@ public class ItemSteakHouse : MonoBehaviour
                         GameConstan.TruCoin(coinPrice);
                         GameConstan.AddGem(-gemPrice,true);
                         Common.TimeCookVotka = itemDataUpgrade[0];
-                        PlayerPrefs.SetFloat("TimeCookCoca", Common.TimeCookVotka);
+                        PlayerPrefs.SetFloat("TimeCookVotka", Common.TimeCookVotka);
                         GameSetting.Machine_Votka_Up++;
                         PlayerPrefs.SetInt("Machine_Votka_Up", GameSetting.Machine_Votka_Up);
                         OnUpgradeSuccess(id);

@@ -6,10 +6,21 @@ public class AchievementControl : MonoBehaviour
     public static AchievementControl intance;
     public GameObject gridView;
     public Text txtNumberClaim;
+    public AchievementObj[] achievements;
 
     void Awake()
     {
         intance = this;
+    }
+
+    void Start()
+    {
+        foreach (AchievementObj achievement in achievements)
+        {
+            achievement.scoreCurrent = GetScoreAchiment(achievement.archivnetType);
+            achievement.levelDone = PlayerPrefs.GetInt("LevelDone" + achievement.archivnetType);
+            AchievementItem.ArchivmentCreat(achievement);
+        }
     }
 
     public static void AddScoreAchiment(AchievementType type, int score)

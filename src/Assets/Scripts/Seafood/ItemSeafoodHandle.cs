@@ -606,7 +606,7 @@ public class ItemSeafoodHandle : MonoBehaviour
                     Common.SoupPrice = itemDataUpgrade[0];
                     PlayerPrefs.SetInt("SoupPrice", Common.SoupPrice);
                     GameSetting.Soup_Up++;
-                    PlayerPrefs.SetInt("SSoup_Up", GameSetting.Soup_Up);
+                    PlayerPrefs.SetInt("Soup_Up", GameSetting.Soup_Up);
                     OnUpgradeSuccess(id);
                     strName = "Upgrade_" + itemName + "_lvl_" + GameSetting.Soup_Up;
                     GameSupport.GameSupportUI.OnLogEvent(strName, GameSetting.Num_Levels);

@@ -133,14 +133,14 @@ public class UISpecialOfferHandle : MonoBehaviour
     public void buyIAPs()
     {
         AudioManage.instance.PlayButtonClick();
-        IAPControler.instance.BuyProductID("com.colorgame.specialoffer");
+        IAPControler.instance.BuyProductID("com.belronex.specialoffer");
         AnalyticsController.BuyItemSucessfully("iap_special_offer", "special_offer", "iap_special_offer", true, 4.99f);
     }
 
     public void buyIAPSales()
     {
         AudioManage.instance.PlayButtonClick();
-        IAPControler.instance.BuyProductID("com.colorgame.specialoffersaleoff");
+        IAPControler.instance.BuyProductID("com.belronex.specialoffersaleoff");
         AnalyticsController.BuyItemSucessfully("iap_special_offer", "special_offer", "iap_special_offer", true, 2.99f);
     }
 

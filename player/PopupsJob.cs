@@ -1,0 +1,55 @@
+// J21: the small popups, completed where the scenes' builders made them: the more-games list (one AppItem a game),
+// the random food of a level on the level screen, the info popup; and the no-internet warning that the update popup loads.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GamePlayer
+{
+    public static partial class Scenes
+    {
+        static partial void AddPopups(int scene)
+        {
+            if (scene != 2) return;
+            var top = Popups.Find<TopBarMap>();
+            var more = top.ObjMoregame.AddComponent<MorgameManage>();
+            top.ObjMoregame.AddComponent<UIMoreGameHandle>();
+            more.MorgameItem = (GameObject)Resources.Load("Popups/AppItem");
+            Wire.Fill(top.ObjMoregame);
+
+            var screen = Popups.Find<LevelScreen>().gameObject;
+            var food = Wire.Add<UIRandomFoodHandle>(screen, "RandomFood");
+            food.spriteFoodBurger = Wire.Assets<Sprite>(9);
+            food.spriteFoodCompleteBurger = Wire.Assets<Sprite>(6);
+            food.spriteFoodSeafood = Wire.Assets<Sprite>(9);
+            food.spriteFoodCompleteSeafood = Wire.Assets<Sprite>(7);
+            food.spriteFoodSteakHouse = Wire.Assets<Sprite>(10);
+            food.spriteFoodCompleteSteakHouse = Wire.Assets<Sprite>(11);
+            food.panel0 = Wire.Child(food.gameObject, "Panel0");
+            food.panel1 = Wire.Child(food.gameObject, "Panel1");
+            food.panel2 = Wire.Child(food.gameObject, "Panel2");
+            food.imgBox0 = Wire.Many(4, i => Wire.Add<Image>(food.panel0, "Box" + i));
+            food.imgBox1 = Wire.Many(5, i => Wire.Add<Image>(food.panel1, "Box" + i));
+            food.imgBox2 = Wire.Many(6, i => Wire.Add<Image>(food.panel2, "Box" + i));
+            Wire.Fill(food.gameObject);
+
+            var info = Wire.Add<UIPopupInfo>(Popups.Find<UIMapHandle>().canvas, "UIPopupInfo");
+            Wire.Fill(info.gameObject);
+            info.gameObject.SetActive(false);
+        }
+
+        static GameObject PopupsPrefab(string path) => path switch
+        {
+            "Popups/AppItem" => MapPopup<AppItem>(path),
+            "Prefabs/UI/UINoInternetWarning" => MapPopup<UINoInternetHandle>(path),
+            _ => null
+        };
+    }
+
+    // What the settings and popups jobs look up in a scene just built (its objects may still be inactive).
+    static class Popups
+    {
+        public static T Find<T>() where T : Component =>
+            GameHost.Roots().Select(r => r.GetComponentInChildren<T>(true)).FirstOrDefault(c => c);
+    }
+}

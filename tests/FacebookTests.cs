@@ -1,0 +1,71 @@
+// J17: signing in to Facebook on the map, the score a won level posts, the level's leaderboard of friends, asking friends for hearts.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class FacebookTests : GameTest
+{
+    void StartAtMap(bool signedIn)
+    {
+        PlayerPrefs.SetInt("FirstInteraction", 1);
+        PlayerPrefs.SetInt("Levels", 1);
+        PlayerPrefs.SetString("ThanksVersion", Application.version);
+        if (signedIn) PlayerPrefs.SetInt("isLoginFB", 1);
+        Host.Start();
+        Host.Wait(5);
+    }
+
+    string[] Rows<T>(System.Func<T, string> text) where T : Component => Object.FindObjectsOfType<T>().Select(text).ToArray();
+
+    [Fact]
+    public void SignedInWinnerSeesLevelLeaderboardWithNewScoreInPlace()
+    {
+        StartAtMap(signedIn: false);
+        var login = Show<FacebookManager>("FacebookManager.instance").btnFB;
+        Assert.True(login.activeSelf);
+        Run("tap FacebookManager.InitFB");
+        Assert.False(login.activeSelf);
+        Assert.Equal("Local Player", GameSetting.userName);
+
+        Run("tap LevelScreen.ClickButton");
+        Host.Wait(5);
+        Assert.Equal(3, Scene);
+        Run("tap GamePlay.TestButton 1");
+        Host.Wait(5);
+        Run("tap GameWin.PostScore");
+        Host.Wait(1);
+        int score = PlayerPrefs.GetInt("HightScore_Level1");
+        Assert.Contains("\"scores\":\"level1:" + score + ":", File.ReadAllText(Path.Combine(Host.DataPath, "facebook.json")));
+
+        Run("tap GameWin.HideGamewin");
+        Host.Wait(5);
+        Assert.Equal(2, Scene);
+        Run("tap DragSelectLevel.ClickButton");
+        Run("tap FacebookSettingsEditor.getMeInfo");
+        Host.Wait(3);
+        Assert.Equal(new[] { "1 Cleo 200", "2 Anna 150", "3 Ben 90", "4 Local " + score },
+            Rows<ItemLeader>(r => r.txtRank.text + " " + r.txtName.text.Split(' ')[0] + " " + r.txtScore.text));
+    }
+
+    [Fact]
+    public void AskingFriendsForHeartsSendsRequestsAndTheInboxShowsTheirs()
+    {
+        StartAtMap(signedIn: true);
+        var ask = Show<AskHeart>("AskHeart.instance");
+        Assert.True(ask.btnInbox.activeSelf);
+        Assert.Equal("2", ask.txtInbox.text);
+
+        Run("tap AskHeart.AskCallShow");
+        Assert.True(ask.PopupAsk.activeSelf);
+        Assert.Equal(3, ask.LstItems.childCount);
+        Run("tap AskHeart.Ask");
+        Assert.Contains("\"to\":[\"1000000000000002\",\"1000000000000003\",\"1000000000000004\"],\"data\":\"asklives\"", File.ReadAllText(Path.Combine(Host.DataPath, "facebook.json")));
+        Assert.False(ask.btnSendAsk.interactable);
+
+        Run("tap AskHeart.ShowInbox");
+        Assert.True(ask.PopupInbox.activeSelf);
+        Assert.Equal(new[] { "Anna asked you for life Send", "Ben send you a life Accept" }, Rows<ItemsRequet>(r => r.txtMessage.text + " " + r.txtButton.text));
+        Assert.DoesNotContain(Errors, e => e.Contains("Heart") || e.Contains("FacebookManager"));
+    }
+}

@@ -1,0 +1,91 @@
+// J21: the small popups open with their data and their buttons do their work; J23: the library calls the jobs rest on.
+using System;
+using System.IO;
+using System.Linq;
+using GamePlayer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class PopupTests : GameTest
+{
+    [Fact]
+    public void ThanksRewardIsGivenOnceAndANewerVersionShowsTheUpdatePopup()
+    {
+        PlayerPrefs.SetInt("FirstInteraction", 1);
+        PlayerPrefs.SetInt("Levels", 1);
+        PlayerPrefs.SetString("ThanksVersion", "0");
+        Host.Start();
+        Host.Wait(5);
+        Assert.Equal("500", Show<Text>("ThanksUpdate.numberReward").text);
+        int coins = GameConstan.GetCoin();
+        Run("tap ThanksUpdate.RewardThanks");
+        Host.Wait(5);
+        Assert.Equal(coins + 500, GameConstan.GetCoin());
+        Assert.Equal(Application.version, PlayerPrefs.GetString("ThanksVersion"));
+        Assert.Equal(2, Scene);
+
+        using (var db = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Host.DataPath, GameConstan.dataName)))
+        {
+            db.Open();
+            var update = db.CreateCommand();
+            update.CommandText = "UPDATE Version SET Version = '2.0', State = 'ON'";
+            update.ExecuteNonQuery();
+        }
+        new GameHost(Host.DataPath).Start();
+        Host.Wait(5);
+        Assert.Equal(0, Scene);
+        Assert.Equal("New version", Show<Text>("CheckNewVersion.Title").text);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<ThanksUpdate>());
+        Run("tap CheckNewVersion.OnClick");
+        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.belronex.CookingStarChef", Log);
+        Environment.SetEnvironmentVariable("GAME_OFFLINE", "1");
+        try { Run("tap CheckNewVersion.OnClick"); }
+        finally { Environment.SetEnvironmentVariable("GAME_OFFLINE", null); }
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<UINoInternetHandle>());
+        Run("tap CheckNewVersion.ClickLater");
+        Host.Wait(5);
+        Assert.Equal(2, Scene);
+        Assert.Empty(Errors);
+    }
+
+    [Fact]
+    public void RateAfterAWinThenMoreGamesRandomFoodAndRestaurantInfoOnTheMap()
+    {
+        PlayerPrefs.SetInt("FirstInteraction", 1);
+        PlayerPrefs.SetInt("TutorialHC", 1);
+        Host.Start();
+        Host.Wait(5);
+        GameSetting._showRate = GameSetting.Rate_Num - 1;
+        Run("tap GamePlay.TestButton 1");
+        Host.Wait(5);
+        var r = UIGamePlayHandle.Instance.rate; Log.Add($"DBG {GameSetting._showRate} {GameSetting.Rate_Num} {r.gameObject.activeSelf} {r.gameObject.activeInHierarchy} {r.transform.parent.name} {PlayerPrefs.HasKey(\"Rate\")}"); File.WriteAllLines("/tmp/popup-log.txt", Log);
+        Assert.True(Show<bool>("RateScript.isActiveAndEnabled"));
+        Run("tap RateScript.Rate");
+        Host.Wait(6);
+        Assert.Equal("OK", PlayerPrefs.GetString("Rate"));
+        Assert.Equal(2, Scene);
+
+        var food = UnityEngine.Object.FindObjectOfType<UIRandomFoodHandle>();
+        Assert.True(food.panel0.activeSelf);
+        Assert.NotNull(food.imgIcon.sprite);
+
+        Run("tap TopBarMap.ShowMorgame");
+        Host.Wait(1);
+        var games = UnityEngine.Object.FindObjectsOfType<AppItem>();
+        Assert.Equal(new[] { "Cooking Star Chef", "Cafe Story" }, games.Select(g => g.GetComponentInChildren<Text>().text).TakeLast(2));
+        games.Last().GetComponentInChildren<Button>().OnPointerClick(null);
+        Assert.Contains("OpenURL http://links.example/google-play/2", Log);
+        Run("tap MorgameManage.HideMoregame");
+        Host.Wait(1);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<MorgameManage>());
+
+        UIMapHandle.Instance.btnUpgradeSeafood.OnPointerClick(null);
+        Host.Wait(1);
+        Assert.Equal("Unlock at level 41", Show<Text>("UIRestaurantInfo.txtContent").text);
+        Show<Button>("UIRestaurantInfo.btnOK").OnPointerClick(null);
+        Host.Wait(1);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<UIRestaurantInfo>());
+        Assert.Empty(Errors);
+    }
+}
