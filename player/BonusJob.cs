@@ -2,6 +2,7 @@
 // its item prefab), the video reward popup that the top bar shows after a watched video; in a level, the win's reward boxes.
 using System.Linq;
 using System.Reflection;
+using DG.Tweening;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,12 +17,14 @@ namespace GamePlayer
             var win = scene >= 3 ? GameHost.Roots().Select(r => r.GetComponentInChildren<GameWin>(true)).FirstOrDefault(w => w) : null;
             if (!win) return;
 
-            // A won level's reward boxes (three stars, the level's gems, a watched video): each draws its reward.
+            // A won level's reward buttons bounce; its reward boxes (three stars, the level's gems, a watched video) each draw a reward.
+            win.btnWatch.AddComponent<DOTweenAnimation>();
+            win.btnLuckybox.gameObject.AddComponent<DOTweenAnimation>();
             foreach (var box in new[] { win.popupLuckyBox, win.popupLuckyBox1, win.popupRewardVideo })
             {
                 var reward = box.AddComponent<RanDomRewardVideo>();
                 Wire.Fill(box);
-                foreach (var hidden in new[] { box, reward.groupCoin, reward.groupGem, reward.groupBoost, Field<GameObject>(reward, "objReward"), Field<GameObject>(reward, "btnClaim") })
+                foreach (var hidden in new[] { box, reward.groupCoin, reward.groupGem, reward.groupBoost, BonusField<GameObject>(reward, "objReward"), BonusField<GameObject>(reward, "btnClaim") })
                     hidden.SetActive(false);
             }
         }
@@ -38,9 +41,9 @@ namespace GamePlayer
             MapField(daily, "LstToday", days.Select(d => Wire.Add<Image>(d, "Today")).ToArray());
             MapField(daily, "LstSprIconUnlock", Wire.Assets<Sprite>(7));
             MapField(daily, "LstSprIconLock", Wire.Assets<Sprite>(7));
-            Field<GameObject>(daily, "boxSmall").AddComponent<SkeletonGraphic>();
+            BonusField<GameObject>(daily, "boxSmall").AddComponent<SkeletonGraphic>();
             foreach (var name in new[] { "BoxGroup", "boxSmall", "boxBig", "groupCoin", "groupGem", "groupBoost", "btnOK" })
-                Field<GameObject>(daily, name).SetActive(false);
+                BonusField<GameObject>(daily, name).SetActive(false);
 
             // The achievements: what each one counts, its three goals and their gems.
             var achievements = Wire.Add<AchievementControl>(canvas, "Achievements");
@@ -58,9 +61,9 @@ namespace GamePlayer
                 Achievement(AchievementType.Type9, "Burger king", "Sell {0} burgers", 50, 500, 5000),
                 Achievement(AchievementType.Type10, "Hot dogs", "Sell {0} hot dogs", 50, 500, 5000),
                 Achievement(AchievementType.Type11, "Coffee time", "Sell {0} coffees", 50, 500, 5000),
-                Achievement(AchievementType.Type12, "Cool drinks", "Sell {0} sodas", 50, 500, 5000),
-                Achievement(AchievementType.Type13, "Sea food", "Sell {0} shrimps", 50, 500, 5000),
-                Achievement(AchievementType.Type14, "Fish and chips", "Sell {0} fish", 50, 500, 5000),
+                Achievement(AchievementType.Type12, "Crispy fries", "Sell {0} fries", 50, 500, 5000),
+                Achievement(AchievementType.Type13, "Fisherman", "Sell {0} fish", 50, 500, 5000),
+                Achievement(AchievementType.Type14, "Grand chef", "Sell {0} lobsters and steaks", 50, 500, 5000),
             };
             Wire.Fill(achievements.gameObject);
 
@@ -76,7 +79,7 @@ namespace GamePlayer
             new AchievementObj(type, name, new[] { level1, level2, level3 }.Select(n => string.Format(content, n)).ToArray(),
                 level1, level2, level3, 5, 10, 20, 0, 0);
 
-        static T Field<T>(object script, string name) =>
+        static T BonusField<T>(object script, string name) =>
             (T)script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(script);
 
         // An achievement's line in the list: name, goal, progress, stars, the claim button and the gems that fly up.
@@ -87,7 +90,7 @@ namespace GamePlayer
             item.star = Wire.Many(3, i => Wire.Child(item.gameObject, "Star" + i));
             MapField(item, "gemIcon", Wire.Add<RewardGemAchi>(item.gameObject, "GemIcon").gameObject);
             Wire.Fill(item.gameObject);
-            foreach (var hidden in item.star.Append(Field<GameObject>(item, "gemIcon"))) hidden.SetActive(false);
+            foreach (var hidden in item.star.Append(BonusField<GameObject>(item, "gemIcon"))) hidden.SetActive(false);
             return item.gameObject;
         }
     }

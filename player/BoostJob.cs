@@ -1,6 +1,7 @@
 // J8: the boosts. On the map, the shop's boost tab holds the seven boost packs (BuyBosster: a price, count, unlock text,
-// icon with its lock mark and buy button each; the four boosts' spines of its info popup). In a level, the boost bar
-// (BoostGameplay: speed, patience, fast cook, each with its count, check mark and plus circle) and its info popup (inactive).
+// icon with its lock mark, and buy button each). In a level, the boost bar
+// (BoostGameplay: speed, patience, fast cook, each with its count, check mark and plus circle), its info popup (inactive)
+// and the burger pans' no-fire marks (hidden until the boost is used).
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,14 +19,12 @@ namespace GamePlayer
             {
                 var tab = buy.gameObject;
                 tab.transform.SetParent(shop.tabBoost.transform, false);
-                BoostSet(buy, "txtPrice", BoostItems(tab, "Price", 7, (go, i) => go.AddComponent<Text>()));
-                buy.txtNumBosst = BoostItems(tab, "Count", 7, (go, i) => go.AddComponent<Text>());
-                buy.txtLvUnlock = BoostItems(tab, "Unlock", 7, (go, i) => go.AddComponent<Text>());
-                BoostSet(buy, "LstBtnPrice", BoostItems(tab, "BtnBuy", 7, (go, i) => { go.AddComponent<Button>(); return go.AddComponent<Image>(); }));
-                BoostSet(buy, "LstIconBoost", BoostItems(tab, "Icon", 7, (go, i) => { Wire.Add<Image>(go, "Mark"); return go.AddComponent<Image>(); }));
-                BoostSet(buy, "LstIcon", BoostItems(tab, "Bg", 7, (go, i) => go.AddComponent<Image>()));
+                BoostSet(buy, "txtPrice", BoostItems(tab, "Price", 7, go => go.AddComponent<Text>()));
+                buy.txtNumBosst = BoostItems(tab, "Count", 7, go => go.AddComponent<Text>());
+                buy.txtLvUnlock = BoostItems(tab, "Unlock", 7, go => go.AddComponent<Text>());
+                BoostSet(buy, "LstBtnPrice", BoostItems(tab, "BtnBuy", 7, go => { go.AddComponent<Button>(); return go.AddComponent<Image>(); }));
+                BoostSet(buy, "LstIconBoost", BoostItems(tab, "Icon", 7, go => { Wire.Add<Image>(go, "Lock"); return go.AddComponent<Image>(); }));
                 BoostSet(buy, "listIcon", Wire.Assets<Sprite>(7));
-                BoostSet(buy, "listSpine", BoostItems(buy.PopupInfor, "Spine", 4, (go, i) => go));
                 buy.PopupInfor.SetActive(false);
                 buy.PopupMoney.SetActive(false);
             }
@@ -33,22 +32,26 @@ namespace GamePlayer
             var ui = roots.SelectMany(r => r.GetComponentsInChildren<UIGamePlayHandle>(true)).FirstOrDefault();
             if (!ui) return;
             var bar = Wire.Add<BoostGameplay>(ui.gameObject, "BoostGameplay");
-            var items = BoostItems(bar.gameObject, "Boost", 3, (go, i) => go.AddComponent<Image>());
+            var items = BoostItems(bar.gameObject, "Boost", 3, go => go.AddComponent<Image>());
             Wire.Add<Image>(items[2].gameObject, "Magic");
             BoostSet(bar, "LstItemBoost", items);
             var checks = items.Select(item => Wire.Add<Image>(item.gameObject, "Check")).ToArray();
             BoostSet(bar, "LstCheck", checks);
             BoostSet(bar, "LstPlus", items.Select(item => Wire.Add<Image>(item.gameObject, "Plus")).ToArray());
-            bar.popupInfoBoost = Wire.Add<UIBoostInfo>(ui.transform.parent.gameObject, "UIBoostInfo").gameObject;
+            bar.popupInfoBoost = Wire.Add<UIBoostInfo>(ui.gameObject, "UIBoostInfo").gameObject;
             Wire.Fill(bar.gameObject, bar.popupInfoBoost);
             foreach (var check in checks) check.gameObject.SetActive(false);
             bar.popupInfoBoost.SetActive(false);
+
+            // The pans' no-fire marks show once the boost chosen before the level is used.
+            var food = roots.SelectMany(r => r.GetComponentsInChildren<ManageFood>(true)).FirstOrDefault();
+            if (food) foreach (var mark in new[] { food.imgNofireBurger, food.imgNofireHotdog }) mark.gameObject.SetActive(false);
         }
 
         const System.Reflection.BindingFlags BoostFlags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
 
-        static T[] BoostItems<T>(GameObject parent, string name, int count, System.Func<GameObject, int, T> make) =>
-            Wire.Many(count, i => make(Wire.Child(parent, name + i), i));
+        static T[] BoostItems<T>(GameObject parent, string name, int count, System.Func<GameObject, T> make) =>
+            Wire.Many(count, i => make(Wire.Child(parent, name + i)));
 
         static void BoostSet(object script, string field, object value) => script.GetType().GetField(field, BoostFlags).SetValue(script, value);
     }

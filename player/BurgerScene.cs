@@ -28,6 +28,13 @@ namespace GamePlayer
             play.ListChairObj = Wire.Many(4, i => Wire.Add<ChairObject>(play.gameObject, "Chair" + i)).ToList();
             for (int i = 0; i < 4; i++) play.ListChairObj[i].TypePos = TypePosChar.CHAIR1 + i;
             play.ListProductObj = BurgerStations.Select(t => Station(play.gameObject, t)).ToList();
+            for (int i = 0; i < 2; i++)
+            {
+                var table = Wire.Add<TableClick>(play.gameObject, "Table" + i);
+                table.TypePos = TypePosChar.TABLE1;
+                BurgerSet(table, "ChairLeft", play.ListChairObj[2 * i]);
+                BurgerSet(table, "ChairRight", play.ListChairObj[2 * i + 1]);
+            }
             play.ListMenuBar = Wire.Many(1, i => Wire.Add<MenuBarAdd>(play.gameObject, "MenuBar" + i)).ToList();
             play.ListMenuBar[0].TypePos = TypePosChar.BARWAIT1;
             BurgerSet(play, "LstUpgradeEffect", Wire.Many(11, i => Wire.Add<SelfDestroy>(play.gameObject, "UpgradeEffect" + i)));
@@ -52,6 +59,9 @@ namespace GamePlayer
             BurgerSet(top, "LstItemCombo", Wire.Many(5, i => Wire.Child(top.gameObject, "Combo" + i)).ToList());
             var ui = Wire.Add<UIGamePlayHandle>(canvas, "UIGamePlay");
             ui.gameWin = play._GameWin = Wire.Add<GameWin>(canvas, "GameWin");
+            ui.gameWin.starEffect = Wire.Add<ControlStar>(ui.gameWin.gameObject, "Stars");
+            ui.gameWin.starEffect.starIcon = Wire.Many(3, i => Wire.Child(ui.gameWin.starEffect.gameObject, "Star" + i));
+            ui.gameWin.btnWatch = Wire.Add<Image>(ui.gameWin.gameObject, "btnWatch").gameObject;
             ui.gameLost = play._GameLose = Wire.Add<GameLost>(canvas, "GameLost");
             ui.gamePause = Wire.Add<PauseGameControll>(canvas, "PopupPause");
             ui.needBuyCus = play._needCus = Wire.Add<NeedBuyCus>(canvas, "NeedBuyCus");
@@ -62,6 +72,7 @@ namespace GamePlayer
             var warning = Wire.Add<WarningManage>(canvas, "WarningManage");
             Wire.Add<UIGoalHandle>(canvas, "Goal");
             Wire.Add<EffectGameWin>(canvas, "EffectGameWin");
+            Wire.Add<CusAI>(canvas, "Passerby");
 
             var coins = Wire.Child(canvas, "CoinsEffects");
             var coin = Resources.Load<GameObject>("Prefab/Coin");
@@ -85,8 +96,11 @@ namespace GamePlayer
             foreach (var popup in new Component[] { ui.gameWin, ui.gameLost, ui.gamePause, ui.needBuyCus, ui.needBuyTimes, ui.uiChanceHandle, ui.popupPause1, ui.popupPause2, warning,
                 ui.uiUpgradeHandle, ui.uiUpgradeSeafood, ui.uiUpgradeSteakhouse, ui.iapStarterPack, ui.uiSpecialOffer, ui.rate, ui.shopController, ui.loading, ui.warningAds })
                 popup.gameObject.SetActive(false);
-            foreach (var p in play.ListProductObj.Where(p => p._clock)) p._clock.gameObject.SetActive(false);
+            // Pan clocks start when food is put on; the cup machines' clocks run from the start, filling their cups.
+            foreach (var clock in play.ListProductObj.Where(p => p._controPan).SelectMany(p => p._controPan.LstClock).Where(c => c.LstCoffee.Length == 0))
+                clock.gameObject.SetActive(false);
             play.starWin.SetActive(false);
+            foreach (var star in ui.gameWin.starEffect.starIcon) star.SetActive(false);
         }
 
         // A station: its clock (pans: two clocks on a ControlPan; idFood picks the cook and burn times) and its click marks.
@@ -101,7 +115,12 @@ namespace GamePlayer
                 station._controPan.LstClock = Wire.Many(2, i => Clock(station._controPan.gameObject, "Clock" + i, idFood));
                 station._controPan.LstProduct = Wire.Many(1, i => (RectTransform)Wire.Child(station._controPan.gameObject, "Product").transform);
                 station._clock = station._controPan.LstClock[0];
-                if (idFood >= 2) station._clock.LstCoffee = new int[3];
+                if (idFood >= 2)
+                {
+                    station._clock.LstCoffee = new int[3];
+                    station._clock.FriedFood = Wire.Many(3, i => Wire.Add<Image>(station.gameObject, "Cup" + i).gameObject);
+                    foreach (var cup in station._clock.FriedFood) cup.SetActive(false);
+                }
             }
             return station;
         }
@@ -120,6 +139,9 @@ namespace GamePlayer
         static GameObject BurgerPrefab(string path)
         {
             if (path.StartsWith("Prefab/Customer")) return Customer(path.Substring(7));
+            if (path == "FairyDust") return Wire.Add<ParticleSystem>(null, path).gameObject;
+            if (path == "Prefab/Dishes") return Wire.Add<DishesEffect>(null, "Dishes").gameObject;
+            if (path == "Prefab/Like") return Wire.Add<LikeEffect>(null, "Like").gameObject;
             if (path == "Prefab/CoinsNum")
             {
                 var bonus = Wire.Add<BonusController>(null, "CoinsNum");
@@ -153,11 +175,12 @@ namespace GamePlayer
             var bubble = Wire.Child(status.gameObject, "Bubble");
             status.LstImgProduct2 = Wire.Many(2, i => Wire.Add<Image>(bubble, "Product" + i));
             foreach (var img in status.LstImgProduct2) img.gameObject.AddComponent<Animator>();
+            foreach (var img in status.LstImgProduct2) img.gameObject.AddComponent<UIItemClick>().statusObject = status;
             status.anim = status.LstImgProduct2.Select(i => i.GetComponent<Animator>()).ToArray();
             status._disk1 = Wire.Add<HandEffect>(bubble, "Disk1").transform;
             status._disk2 = Wire.Add<HandEffect>(bubble, "Disk2").transform;
             status.TimeLest = Wire.Add<HeartTimeLest>(bubble, "TimeLest");
-            cus._audioClip = Wire.Assets<AudioClip>(3);
+            cus._audioClip = Wire.Assets<AudioClip>(7);
             Wire.Fill(cus.gameObject);
             cus.BubblePayment.SetActive(false);
             tip.gameObject.SetActive(false);

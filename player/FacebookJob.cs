@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace GamePlayer
 {
@@ -38,11 +37,12 @@ namespace GamePlayer
                 return;
             }
 
-            // The map: the sign-in button (the leaderboard's title, like and gem marks show once signed in) and the
+            // The map: the sign-in button (the leaderboard's title and the like button show once signed in) and the
             // level screen's leaderboard list, where the player's own row and the friends' ranked rows go.
             var map = roots.SelectMany(r => r.GetComponentsInChildren<UIMapHandle>(true)).First();
             var levels = roots.SelectMany(r => r.GetComponentsInChildren<ManageLevel>(true)).First();
             var list = FbField<Transform>(screen, "LstItems");
+            screen._localScore = levels._localScore = fb.GetComponentInChildren<LocalScores>(true);
             var manager = levels._fbManage;
             manager.userInfo = screen.userInfo = row;
             manager.LstRank = new[] { row };
@@ -50,7 +50,8 @@ namespace GamePlayer
             manager.canvas = map.canvas;
             manager.prefabNoInternetConnect = map.prefabNoInternetConnect;
             levels.btnLoginFB = manager.btnFB;
-            foreach (var hidden in new[] { manager.btnLike, manager.ObjGem, manager.ObjTitle, manager.showListSend }) hidden.SetActive(false);
+            manager.btnLike.SetActive(false);
+            manager.ObjTitle.SetActive(false);
 
             // Asking friends for hearts: the friends to ask, and the inbox of their requests (its button shows when one came).
             var ask = Wire.Add<AskHeart>(map.canvas, "AskHeart");

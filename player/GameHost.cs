@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using Mono.Data.Sqlite;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 namespace GamePlayer
@@ -65,8 +66,16 @@ namespace GamePlayer
         {
             var (type, name) = Split(target);
             var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-                .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length)
-                ?? throw new Exception("no method " + target + " with " + args.Length + " arguments");
+                .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
+            if (method == null && args.Length == 0)
+            {
+                // `tap Type.buttonField`: press the button (or toggle, trigger) that field holds, as a finger would.
+                var held = Show(target);
+                var press = (held as GameObject)?.GetComponent<IPointerClickHandler>() ?? (held as Component)?.GetComponent<IPointerClickHandler>();
+                (press ?? throw new Exception(target + " is not a button")).OnPointerClick(new PointerEventData(null));
+                return "";
+            }
+            if (method == null) throw new Exception("no method " + target + " with " + args.Length + " arguments");
             object self = method.IsStatic ? null : Active(type, target);
             var pars = method.GetParameters();
             object result = method.Invoke(self, args.Select((a, i) => Convert(a, pars[i].ParameterType)).ToArray());

@@ -1,5 +1,5 @@
-// J21: the small popups, completed where the scenes' builders made them: the more-games list (one AppItem a game),
-// the random food of a level on the level screen, the info popup; and the no-internet warning that the update popup loads.
+// J21: the small popups, completed where the map's builder made them: the more-games popup (one AppItem a game)
+// and the random food of a level on the level screen; and the no-internet warning that the update popup loads.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -25,17 +25,10 @@ namespace GamePlayer
             food.spriteFoodCompleteSeafood = Wire.Assets<Sprite>(7);
             food.spriteFoodSteakHouse = Wire.Assets<Sprite>(10);
             food.spriteFoodCompleteSteakHouse = Wire.Assets<Sprite>(11);
-            food.panel0 = Wire.Child(food.gameObject, "Panel0");
-            food.panel1 = Wire.Child(food.gameObject, "Panel1");
-            food.panel2 = Wire.Child(food.gameObject, "Panel2");
+            Wire.Fill(food.gameObject);
             food.imgBox0 = Wire.Many(4, i => Wire.Add<Image>(food.panel0, "Box" + i));
             food.imgBox1 = Wire.Many(5, i => Wire.Add<Image>(food.panel1, "Box" + i));
             food.imgBox2 = Wire.Many(6, i => Wire.Add<Image>(food.panel2, "Box" + i));
-            Wire.Fill(food.gameObject);
-
-            var info = Wire.Add<UIPopupInfo>(Popups.Find<UIMapHandle>().canvas, "UIPopupInfo");
-            Wire.Fill(info.gameObject);
-            info.gameObject.SetActive(false);
         }
 
         static GameObject PopupsPrefab(string path) => path switch

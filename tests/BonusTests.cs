@@ -55,8 +55,10 @@ public class BonusTests : GameTest
         Host.Start();
         Host.Wait(5);
         Assert.Equal(3, Scene);
+        Run("tap TopBar.PauseGame");
+        Host.Wait(1);
         Run("tap PauseGameControll.BackWorldMap");
-        Host.Wait(5);
+        Host.Wait(6);
         Assert.Equal(2, Scene);
         var item = UnityEngine.Object.FindObjectOfType<AchievementItem>();
         Assert.Equal(AchievementType.Type7, item.archivnetType);

@@ -1,36 +1,136 @@
+// J8 and J11: a boost is bought, chosen before a level and used in it; out of time in a level, more is bought with gems
+// (or, short of gems, the shop opens); hearts: the last one spent, a level is refused until the timer gives one back.
 using System;
-using System.Linq;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 public class BoostTests : GameTest
 {
-    readonly ITestOutputHelper output;
-    public BoostTests(ITestOutputHelper o) { output = o; }
-
-    [Fact]
-    public void Scratch()
+    void StartAtMap(int levels)
     {
         PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", 3);
+        PlayerPrefs.SetInt("Levels", levels);
         PlayerPrefs.SetString("ThanksVersion", Application.version);
-        PlayerPrefs.SetInt("PlayerGems1", 20);
+        PlayerPrefs.SetInt("TutorialHC", 1);
         Host.Start();
         Host.Wait(6);
-        output.WriteLine(Run("scene"));
-        output.WriteLine(Run("show LevelScreen.Level"));
-        output.WriteLine(Run("tap LevelScreen.Closed"));
+        Assert.Equal(2, Scene);
+    }
+
+    [Fact]
+    public void BoostBoughtInTheShopIsChosenForALevelAndUsedInIt()
+    {
+        PlayerPrefs.SetInt("PlayerGems1", 20);
+        StartAtMap(3);   // level 3 opens the no-fire boost: its screen gives the first three
+        Run("tap LevelScreen.Closed");
+        Run("tap TopBarMap.BuyBosster");
         Host.Wait(1);
-        output.WriteLine(Run("tap TopBarMap.BuyBosster"));
+        Run("tap BuyBosster.ClickBuyBoost 0");
+        Assert.Equal("6", Show<Text[]>("BuyBosster.txtNumBosst")[0].text);
+        Assert.Equal(15, GameConstan.GetGem());
+
+        Run("tap ShopController.Close");
         Host.Wait(1);
-        output.WriteLine(Run("show ShopController.tabBoost"));
-        output.WriteLine(Run("show BuyBosster.txtNumBosst"));
-        output.WriteLine(string.Join(",", Show<Text[]>("BuyBosster.txtNumBosst").Select(t => t.text)));
-        output.WriteLine(Run("tap BuyBosster.ClickBuyBoost 0"));
-        output.WriteLine(string.Join(",", Show<Text[]>("BuyBosster.txtNumBosst").Select(t => t.text)));
-        output.WriteLine(PlayerPrefs.GetInt("PlayerGems1") + " nofire=" + PlayerPrefs.GetInt("BossterNofire"));
-        foreach (var l in Log) output.WriteLine(l);
+        Run("tap DragSelectLevel@Level3.ClickButton");
+        Host.Wait(1);
+        Run("tap LevelScreen.UsingBosster1");
+        Assert.Equal("5", Show<Text[]>("LevelScreen.txtNumBosster")[0].text);
+        Run("tap LevelScreen.ClickButton");
+        Host.Wait(6);
+        Assert.Equal(3, Scene);
+        Assert.Equal(5, PlayerPrefs.GetInt("BossterNofire"));
+        Assert.True(ManageFood.Instance.imgNofireBurger.gameObject.activeSelf);   // the pans won't burn
+
+        Run("tap BoostGameplay.UsingBoost3");   // fast cooking, from the level's boost bar
+        Assert.Equal(2, GameSupport.GameData.boostFastCook);
+        Assert.Equal(0.5f, Common.TimeCookBurger);
+        Assert.Empty(Errors);
+    }
+
+    // Burger level 1 played against the clock (its five customers become five seconds), with no +30 s boost left.
+    NeedBuyTimes RunOutOfTime(int gems)
+    {
+        using (var db = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Host.DataPath, GameConstan.dataName) + ";Pooling=False"))
+        {
+            db.Open();
+            var update = db.CreateCommand();
+            update.CommandText = "update GamePlay1 set TYPE_LEVEL = 2 where LEVELS = 1";
+            update.ExecuteNonQuery();
+        }
+        PlayerPrefs.SetInt("FirstInteraction", 1);
+        PlayerPrefs.SetInt("TutorialHC", 1);
+        PlayerPrefs.SetInt("Booster30s", 0);
+        PlayerPrefs.SetInt("PlayerGems1", gems);
+        Host.Start();
+        Host.Wait(15);
+        Assert.Equal(3, Scene);
+        Assert.Equal("0:00", Show<Text>("TopBar.txtCUS_NUM").text);
+        var need = UnityEngine.Object.FindObjectOfType<NeedBuyTimes>();
+        Assert.Equal("Want 30 more seconds?", need.txtContent.text);
+        return need;
+    }
+
+    [Fact]
+    public void OutOfTimeMoreTimeIsBoughtWithGems()
+    {
+        RunOutOfTime(10).btnBuy1.OnPointerClick(null);
+        Host.Wait(1);
+        Assert.Equal(8, GameConstan.GetGem());
+        Assert.Null(UnityEngine.Object.FindObjectOfType<NeedBuyTimes>());
+        Assert.InRange(Show<int>("GameSetting.CUS_NUM"), 28, 30);
+        Assert.StartsWith("0:", Show<Text>("TopBar.txtCUS_NUM").text);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(Errors);
+    }
+
+    [Fact]
+    public void ShortOfGemsTheShopOpensAndNoTimeIsGiven()
+    {
+        RunOutOfTime(1).btnBuy1.OnPointerClick(null);
+        Host.Wait(1);
+        Assert.True(Show<GameObject>("ShopController.tabGem").activeSelf);
+        Assert.Equal(1, GameConstan.GetGem());
+        Assert.Equal(0, Show<int>("GameSetting.CUS_NUM"));
+
+        Run("tap ShopController.Close");   // back to the offer
+        Host.Wait(1);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<NeedBuyTimes>());
+    }
+
+    [Fact]
+    public void WithoutHeartsALevelIsRefusedUntilTheTimerGivesOneBack()
+    {
+        PlayerPrefs.SetInt("PlayerHeart", 1);   // four spent: the first half hour runs
+        PlayerPrefs.SetString("TimeHeartBar", DateTime.Now.ToString());
+        StartAtMap(1);
+        Run("tap LevelScreen.ClickButton");
+        Host.Wait(5);
+        Run("tap TopBar.PauseGame");
+        Run("tap PauseGameControll.ClickBackMap");
+        Host.Wait(1);
+        Run("tap PopupPause@WarningBack.btnYes");   // leaving the level spends the last heart
+        Host.Wait(5);
+        Assert.Equal(2, Scene);
+        Assert.Equal("0", Show<Text>("TopBarMap.txtHeart").text);
+
+        Run("tap DragSelectLevel@Level1.ClickButton");
+        Host.Wait(1);
+        Assert.False(LevelScreen.Instance.gameObject.activeSelf);
+        Assert.True(Show<GameObject>("TopBarMap.PopupHeart").activeSelf);
+        Assert.True(Show<Button>("TopBarMap.btnBuy").gameObject.activeSelf);        // for gems
+        Assert.True(Show<Button>("TopBarMap.btnWatchAds").gameObject.activeSelf);   // or a video
+
+        PlayerPrefs.SetString("TimeHeartBar", DateTime.Now.AddMinutes(-31).ToString());   // half an hour away
+        EngineHost.Pause(true);
+        EngineHost.Pause(false);
+        Assert.Equal("1", Show<Text>("TopBarMap.txtHeart").text);
+        Show<GameObject>("TopBarMap.PopupHeart").GetComponent<PopupHeart>().btnClose.OnPointerClick(null);
+        Host.Wait(1);
+        Run("tap DragSelectLevel@Level1.ClickButton");
+        Host.Wait(1);
+        Assert.True(LevelScreen.Instance.gameObject.activeSelf);
+        Assert.Empty(Errors);
     }
 }

@@ -15,6 +15,54 @@ public class BurgerTests : GameTest
         Assert.Equal(3, Scene);
     }
 
+    // The chef grills a patty, takes a bun and the cooked patty, and brings the burger to the customer at the bar.
+    void ServeABurger()
+    {
+        Run("tap ProductObject@DISKMEAT.StartMoveCharacter 3");
+        Host.Wait(8);
+        Run("tap ProductObject@BUNBURGER.StartMoveCharacter 3");
+        Host.Wait(2);
+        Run("tap ProductObject@PANBURGER.StartMoveCharacter 3");
+        Host.Wait(2);
+        Run("tap StatusObject.SelectStatus");
+        Host.Wait(5);
+    }
+
+    [Fact]
+    public void ServedCustomersPayAndTheGoalWinsTheLevel()
+    {
+        PlayerPrefs.SetInt("TusReward", 1);
+        StartLevel1();
+        Host.Wait(7);
+        Assert.Equal(new[] { 0 }, Show<System.Collections.Generic.List<int>>("CustomerObject.ProductID"));
+        ServeABurger();
+        Assert.Equal(15, GameSetting.Current_Coins);
+        ServeABurger();
+        Assert.Equal(27, GameSetting.Current_Coins);
+        Assert.Equal("27/15", Show<UnityEngine.UI.Text>("TopBar.txtCoins").text);
+
+        Host.Wait(60);
+        Assert.True(Show<bool>("GameWin.isActiveAndEnabled"));
+        Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
+        Assert.Equal(3, PlayerPrefs.GetInt("numberStar1"));
+        Assert.Equal(27, PlayerPrefs.GetInt("HightScore_Level1"));
+        Assert.Empty(Errors);
+    }
+
+    [Fact]
+    public void CustomersLeftUnservedLoseTheLevel()
+    {
+        StartLevel1();
+        Host.Wait(70);
+        Assert.Empty(GameSetting.LstCustomerCreate);
+        Run("tap NeedBuyCus.Quit");
+        Host.Wait(2);
+        Assert.True(Show<bool>("GameLost.isActiveAndEnabled"));
+        Assert.Equal(0, GameSetting.Current_Coins);
+        Assert.False(PlayerPrefs.HasKey("Levels"));
+        Assert.Empty(Errors);
+    }
+
     [Fact]
     public void PauseStopsTimeResumeGoesOnRestartReloadsAndBackOpensTheMap()
     {

@@ -36,9 +36,10 @@ public class FacebookTests : GameTest
         Run("tap GameWin.PostScore");
         Host.Wait(1);
         int score = PlayerPrefs.GetInt("HightScore_Level1");
+        Assert.Equal(GameSetting.STAR3, score);
         Assert.Contains("\"scores\":\"level1:" + score + ":", File.ReadAllText(Path.Combine(Host.DataPath, "facebook.json")));
 
-        Run("tap GameWin.HideGamewin");
+        Run("tap GameWin.btnGameWin");
         Host.Wait(5);
         Assert.Equal(2, Scene);
         Run("tap DragSelectLevel.ClickButton");
@@ -66,6 +67,6 @@ public class FacebookTests : GameTest
         Run("tap AskHeart.ShowInbox");
         Assert.True(ask.PopupInbox.activeSelf);
         Assert.Equal(new[] { "Anna asked you for life Send", "Ben send you a life Accept" }, Rows<ItemsRequet>(r => r.txtMessage.text + " " + r.txtButton.text));
-        Assert.DoesNotContain(Errors, e => e.Contains("Heart") || e.Contains("FacebookManager"));
+        Assert.Empty(Errors);
     }
 }

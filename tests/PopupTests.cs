@@ -59,7 +59,8 @@ public class PopupTests : GameTest
         GameSetting._showRate = GameSetting.Rate_Num - 1;
         Run("tap GamePlay.TestButton 1");
         Host.Wait(5);
-        var r = UIGamePlayHandle.Instance.rate; Log.Add($"DBG {GameSetting._showRate} {GameSetting.Rate_Num} {r.gameObject.activeSelf} {r.gameObject.activeInHierarchy} {r.transform.parent.name} {PlayerPrefs.HasKey(\"Rate\")}"); File.WriteAllLines("/tmp/popup-log.txt", Log);
+        Run("tap GameWin.btnGameWin");
+        Host.Wait(1);
         Assert.True(Show<bool>("RateScript.isActiveAndEnabled"));
         Run("tap RateScript.Rate");
         Host.Wait(6);
@@ -87,5 +88,29 @@ public class PopupTests : GameTest
         Host.Wait(1);
         Assert.Null(UnityEngine.Object.FindObjectOfType<UIRestaurantInfo>());
         Assert.Empty(Errors);
+    }
+
+    [Fact]
+    public void LibraryCallsKeepLongPrefsJsonArraysAndTheirLimits()
+    {
+        PlayerPrefsX.SetInt64("TimeBig", 5000000000L);
+        Assert.Equal(5000000000L, PlayerPrefsX.GetInt64("TimeBig", 0));
+        Assert.Equal(7L, PlayerPrefsX.GetInt64("TimeNone", 7));
+        string json = JsonHelper.ToJson(new[] { new ModelGiftCode { code = "A", amountGem = 5 }, new ModelGiftCode { code = "B" } });
+        Assert.Equal(new[] { "A", "B" }, JsonHelper.FromJson<ModelGiftCode>(json).Select(m => m.code));
+        GameConstan.setNumberMission(2);
+        GameConstan.setNumberMission(-3);
+        Assert.Equal(2, GameConstan.getNumberMission());
+        PlayerPrefs.SetInt("Levels", 130);
+        Assert.Equal(120, GameSupport.GameData.OnGetLevel());
+
+        var text = new GameObject("Count").AddComponent<Text>();
+        GameSupport.GameSupportUI.OnPlayCountEffect(0, 10, 1, text, "+");
+        Host.Wait(2);
+        Assert.Equal("+10", text.text);
+        var trigger = new GameObject("Trigger").AddComponent<UnityEngine.EventSystems.EventTrigger>();
+        GameSupport.GameSupportUI.OnInitButton(trigger, () => { });
+        GameSupport.GameSupportUI.OnInitButton(trigger, () => { });
+        Assert.Single(trigger.triggers);
     }
 }

@@ -91,9 +91,8 @@ public class SettingsTests : GameTest
         Assert.Contains("OpenURL https://www.facebook.com/ExampleStudioPage", Log);
         Assert.Empty(Errors);
 
-        var again = new GameHost(Host.DataPath);
-        again.Start();
-        again.Wait(5);
+        new GameHost(Host.DataPath).Start();
+        Host.Wait(5);
         Assert.Equal(2, Scene);
         Assert.True(AudioManage.instance._sound.mute);
         AudioManage.instance.ManageSound.GetFloat("MusicVol", out music);

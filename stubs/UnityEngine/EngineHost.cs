@@ -94,8 +94,10 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (var go in objects.ToArray())
-                if (!go.destroyed && go.transform.parent == null) Object.DestroyNow(go);
+            // Again for what the scripts' OnDisable/OnDestroy made meanwhile (a tween's runner), so nothing outlives the reset.
+            for (int pass = 0; pass < 3; pass++)
+                foreach (var go in objects.ToArray())
+                    if (!go.destroyed && go.transform.parent == null) Object.DestroyNow(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); delayed.Clear(); destroyQueue.Clear();
             deferred = null; loadingAsset = false;
             Time.time = 0; Time.unscaledTime = 0; Time.deltaTime = 0; Time.unscaledDeltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;

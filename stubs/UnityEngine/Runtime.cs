@@ -55,7 +55,10 @@ namespace UnityEngine
         public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static int touchCount { get { return 0; } }
-        public static bool GetMouseButtonDown(int button) { return false; }
+        static int pressFrame = -1;
+        // A tap on the screen (the player's `tap Input.Press`): the button reads as pressed during the next frame.
+        public static void Press() { pressFrame = Time.frameCount + 1; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && Time.frameCount == pressFrame; }
     }
 
     public static class Debug

@@ -85,6 +85,12 @@ public class ClockManage : MonoBehaviour
             {
                 isComplete = true;
                 timer = 0f;
+                // A tutorial's pan step (burger 4, hot dog 28) follows its meat step once the meat is cooked.
+                int panStep = idFood == 0 ? 4 : idFood == 1 ? 28 : -1;
+                if (TutorialHC.Instance != null && panStep > 0 && TutorialHC.CurrentStep == panStep - 1)
+                {
+                    TutorialHC.Instance.SetStep(panStep);
+                }
                 if (_clockEffect && timeBurnt > 0f && !GameSetting.isNofire)
                 {
                     _clockEffect.OnPlayEffect3();

@@ -338,17 +338,14 @@ public class DailyBonus : MonoBehaviour
         if (randomBoost < 33)
         {
             IconBoost.sprite = iconPan;
-            GameConstan.AddNumberNotFire(GameSetting.BoostDaily[a]);
         }
         else if (randomBoost < 66)
         {
             IconBoost.sprite = iconX2;
-            GameConstan.AddNumberDoubleCoin(GameSetting.BoostDaily[a]);
         }
         else
         {
             IconBoost.sprite = iconTime;
-            GameConstan.AddNumberFastCook(GameSetting.BoostDaily[a]);
         }
     }
 

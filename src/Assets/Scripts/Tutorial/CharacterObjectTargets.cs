@@ -25,11 +25,9 @@ public partial class CharacterObject
         {
             case TypePosChar.DISKMEAT:
                 OpenPanBurger();
-                step = burgerTutorial ? 4 : -1;
                 break;
             case TypePosChar.DISKHOTDOG:
                 OpenPanHotdog();
-                step = hotdogTutorial ? 28 : -1;
                 break;
             case TypePosChar.PANBURGER:
             case TypePosChar.PANHOTDOG:

@@ -5,6 +5,8 @@ using GameSupport;
 public class CharacterBurger : MonoBehaviour
 {
     public ModelCharacter modelCharacter;
+    // What each chef brings, by id from 13 (the first chef: nothing): the kind GameData reads, modelCharacter.data its amount.
+    static readonly string[] Deltas = { "", PlayerPrefKey.DELTA_SPEED_CHARACTER_BURGER, PlayerPrefKey.DELTA_CUSTOMER_PATIENCE_BURGER, PlayerPrefKey.DELTA_TIPS_BURGER };
 
     void Start()
     {
@@ -57,6 +59,9 @@ public class CharacterBurger : MonoBehaviour
             return;
         }
         GameData.OnSetUseCharacter(id);
+        string delta = id >= 13 && id - 13 < Deltas.Length ? Deltas[id - 13] : "";
+        PlayerPrefs.SetString(PlayerPrefKey.TYPE_USE_BURGER, delta);
+        if (delta.Length > 0) PlayerPrefs.SetFloat(delta, modelCharacter.data);
         OnInitData(id);
         if (UIDecorateHandle.Instance)
         {
