@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace GamePlayer
 {
@@ -78,6 +79,7 @@ namespace GamePlayer
             if (!row) return null;
             Wire.Fill(row.gameObject);
             if (row is FriendsInfo friend) friend.Checkbox.isOn = true;
+            if (row is ItemsRequet request) Wire.Add<Button>(row.gameObject, "Button").onClick.AddListener(request.ClickButton);
             return row.gameObject;
         }
 

@@ -10,7 +10,7 @@ namespace GamePlayer
     public static partial class Scenes
     {
         // GameManage.LstItemClick by the index the game's code reads it at ([2] fish pan, [6] lobster pan, [15] bin,
-        // [16]/[17] bars, [20-23] chairs); [0] is a second waiting bar.
+        // [16]/[17] bars, [20-23] chairs; no code reads the others by index); [0] and [14] are the two spots of the waiting bar.
         static readonly TypeMovePos[] SeafoodPoints =
         {
             TypeMovePos.BARWAIT1, TypeMovePos.POINT1, TypeMovePos.POINT2, TypeMovePos.POINT3, TypeMovePos.POINT4, TypeMovePos.POINT5,
@@ -51,9 +51,8 @@ namespace GamePlayer
             items.LstCoke = Wire.Many(3, i => Wire.Add<RectTransform>(items.gameObject, "Soup" + i));
             items.LstCoca = Wire.Many(3, i => Wire.Add<RectTransform>(items.gameObject, "Cup" + i));
             items.prefabEffectUpgrade = Resources.Load<GameObject>("Seafood/EffectUpgrade");
-            var coca = game.LstItemClick[9]._clock;
-            coca.FriedFood = items.LstCoca.Select(c => c.gameObject).ToArray();
-            game.LstItemClick[12]._clock.FriedFood = items.LstCoke.Select(c => c.gameObject).ToArray();
+            game.LstItemClick.Find(p => p.TypePos == TypeMovePos.COFFEE)._clock.FriedFood = items.LstCoca.Select(c => c.gameObject).ToArray();
+            game.LstItemClick.Find(p => p.TypePos == TypeMovePos.TRAYSOUP)._clock.FriedFood = items.LstCoke.Select(c => c.gameObject).ToArray();
 
             var walkers = Wire.Add<ManageAI>(canvas, "ManageAI");
             walkers.LstCus = Wire.Many(2, i => Wire.Add<CusAI>(walkers.gameObject, "Walker" + i).transform);

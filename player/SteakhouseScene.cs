@@ -54,6 +54,9 @@ namespace GamePlayer
             SteakhouseSet(items, "LstEffect2", effects.Skip(8).ToArray());
             SteakhouseSet(items, "LstLock", locks);
             items.prefabEffectUpgrade = Resources.Load<GameObject>("Steakhouse/EffectUpgrade");
+            // The first levels' tutorial (started by ManageItem): one object a step, that the chef's and customers' moves advance.
+            items.tutorial = Wire.Add<TutorialHC>(canvas, "Tutorial");
+            items.tutorial.Tutorial = Wire.Many(17, i => Wire.Child(items.tutorial.gameObject, "Step" + i));
             var wine = game.LstItemClick[20]._clock;
             wine.FriedFood = Wire.Many(3, i => Wire.Add<Image>(game.LstItemClick[21].gameObject, "Cup" + i).gameObject);
             var soup = game.LstItemClick[23]._clock = game.LstItemClick[22]._clock;
@@ -97,7 +100,7 @@ namespace GamePlayer
                 items.tutorial, items.imgPan1, items.imgPan2, items.imgPan3, items.imgPan4 }
                 .Concat(game.LstItemClick.Where(p => p._clock && p._clock != wine).Select(p => p._clock))
                 .Concat(game.LstYummy).Concat(upgraded).Select(c => c.gameObject)
-                .Concat(shown).Concat(icons).Concat(effects).Concat(stars.starIcon).Concat(wine.FriedFood).Concat(soup.FriedFood)
+                .Concat(items.tutorial.Tutorial).Concat(shown).Concat(icons).Concat(effects).Concat(stars.starIcon).Concat(wine.FriedFood).Concat(soup.FriedFood)
                 .Concat(new[] { game.starWin, game.you, game.win, game.LockClick, chef.FullHand, chef.SpeedEffect });
             foreach (var popup in hidden) popup.SetActive(false);
         }

@@ -12,18 +12,18 @@ namespace GamePlayer
         {
             if (scene == 2)
             {
-                Chefs(Tut<UIDecorateHandle>());
-                CupcakeHouse(Tut<UIMapHandle>().canvas);
+                Chefs(Built<UIDecorateHandle>());
+                CupcakeHouse(Built<UIMapHandle>().canvas);
             }
             if (scene == 3)
             {
-                var play = Tut<GamePlay>();
+                var play = Built<GamePlay>();
                 KitchenTutorial(play);
                 KitchenCupcake(play);
             }
         }
 
-        static T Tut<T>() where T : Component =>
+        static T Built<T>() where T : Component =>
             GameHost.Roots().Select(r => r.GetComponentInChildren<T>(true)).FirstOrDefault(c => c);
 
         // The tutorial (inactive until a level starts it): one object a step, SetStep shows one, with the hand and the
@@ -72,8 +72,8 @@ namespace GamePlayer
         // each brings (percent faster walk, percent more patience, 100: double tips).
         static void Chefs(UIDecorateHandle decorate)
         {
-            var chefs = new[] { (13, 0, 1, 0), (14, 50, 3, 20), (15, 100, 6, 20), (16, 150, 9, 100) };
-            decorate.listCharacterBurger = chefs.Select(c => Wire.Add<CharacterBurger>(decorate.scrollDecorate.gameObject, "Chef" + c.Item1)).ToList();
+            (int id, int gems, int level, int data)[] chefs = { (13, 0, 1, 0), (14, 50, 3, 20), (15, 100, 6, 20), (16, 150, 9, 100) };
+            decorate.listCharacterBurger = chefs.Select(c => Wire.Add<CharacterBurger>(decorate.scrollDecorate.gameObject, "Chef" + c.id)).ToList();
             Wire.Fill(decorate.gameObject);
             foreach (var (chef, (id, gems, level, data)) in decorate.listCharacterBurger.Zip(chefs))
             {

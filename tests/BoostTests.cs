@@ -50,7 +50,7 @@ public class BoostTests : GameTest
     }
 
     // Burger level 1 played against the clock (its five customers become five seconds), with no +30 s boost left.
-    NeedBuyTimes RunOutOfTime(int gems)
+    void RunOutOfTime(int gems)
     {
         using (var db = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Host.DataPath, GameConstan.dataName) + ";Pooling=False"))
         {
@@ -67,15 +67,14 @@ public class BoostTests : GameTest
         Host.Wait(15);
         Assert.Equal(3, Scene);
         Assert.Equal("0:00", Show<Text>("TopBar.txtCUS_NUM").text);
-        var need = UnityEngine.Object.FindObjectOfType<NeedBuyTimes>();
-        Assert.Equal("Want 30 more seconds?", need.txtContent.text);
-        return need;
+        Assert.Equal("Want 30 more seconds?", Show<Text>("NeedBuyTimes.txtContent").text);
     }
 
     [Fact]
     public void OutOfTimeMoreTimeIsBoughtWithGems()
     {
-        RunOutOfTime(10).btnBuy1.OnPointerClick(null);
+        RunOutOfTime(10);
+        Run("tap NeedBuyTimes.btnBuy1");
         Host.Wait(1);
         Assert.Equal(8, GameConstan.GetGem());
         Assert.Null(UnityEngine.Object.FindObjectOfType<NeedBuyTimes>());
@@ -88,7 +87,8 @@ public class BoostTests : GameTest
     [Fact]
     public void ShortOfGemsTheShopOpensAndNoTimeIsGiven()
     {
-        RunOutOfTime(1).btnBuy1.OnPointerClick(null);
+        RunOutOfTime(1);
+        Run("tap NeedBuyTimes.btnBuy1");
         Host.Wait(1);
         Assert.True(Show<GameObject>("ShopController.tabGem").activeSelf);
         Assert.Equal(1, GameConstan.GetGem());
@@ -126,7 +126,7 @@ public class BoostTests : GameTest
         EngineHost.Pause(true);
         EngineHost.Pause(false);
         Assert.Equal("1", Show<Text>("TopBarMap.txtHeart").text);
-        Show<GameObject>("TopBarMap.PopupHeart").GetComponent<PopupHeart>().btnClose.OnPointerClick(null);
+        Run("tap PopupHeart.btnClose");
         Host.Wait(1);
         Run("tap DragSelectLevel@Level1.ClickButton");
         Host.Wait(1);

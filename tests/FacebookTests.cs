@@ -50,7 +50,7 @@ public class FacebookTests : GameTest
     }
 
     [Fact]
-    public void AskingFriendsForHeartsSendsRequestsAndTheInboxShowsTheirs()
+    public void AskingFriendsForHeartsSendsRequestsAndAnAcceptedLifeAddsAHeart()
     {
         StartAtMap(signedIn: true);
         var ask = Show<AskHeart>("AskHeart.instance");
@@ -58,6 +58,7 @@ public class FacebookTests : GameTest
         Assert.Equal("2", ask.txtInbox.text);
 
         Run("tap AskHeart.AskCallShow");
+        Host.Wait(0.1f);
         Assert.True(ask.PopupAsk.activeSelf);
         Assert.Equal(3, ask.LstItems.childCount);
         Run("tap AskHeart.Ask");
@@ -67,6 +68,11 @@ public class FacebookTests : GameTest
         Run("tap AskHeart.ShowInbox");
         Assert.True(ask.PopupInbox.activeSelf);
         Assert.Equal(new[] { "Anna asked you for life Send", "Ben send you a life Accept" }, Rows<ItemsRequet>(r => r.txtMessage.text + " " + r.txtButton.text));
-        Assert.Empty(Errors);
+        GameConstan.AddHeart(-1);
+        int hearts = GameConstan.GetHeart();
+        for (int row = 0; row < 2; row++, Host.Wait(0.1f)) Run("tap ItemsRequet.ClickButton");
+        Assert.Equal(hearts + 1, GameConstan.GetHeart());
+        Assert.Contains("\"to\":[\"1000000000000002\"],\"data\":\"sendlives\"", File.ReadAllText(Path.Combine(Host.DataPath, "facebook.json")));
+        Assert.True(Errors.Length == 0, string.Join("\n", Errors));
     }
 }

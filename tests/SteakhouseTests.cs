@@ -20,24 +20,25 @@ public class SteakhouseTests : GameTest
         Assert.Equal(5, Scene);
         Assert.Equal(3, GameSetting.IDRestaurant);
 
-        var game = GameManage.Instance;
-        var chef = game.ObjCharacter;
+        // A steak in the oven; then, each round: take the cooked steak, put the next one in, add asparagus, serve at a bar.
         Run("tap ItemClick@POINT1.StartMoveCharacter 1");
         Host.Wait(10);
-        Run("tap ItemClick@PAN1.StartMoveCharacter 1");
-        Host.Wait(1);
-        System.Console.WriteLine($"P1 L={chef.idfoodL} type={chef._handFood.TypeLeft} list={game.ListId.Count}");
-        Run("tap ItemClick@POINT2.StartMoveCharacter 1");
-        Host.Wait(1);
-        System.Console.WriteLine($"P2 L={chef.idfoodL} type={chef._handFood.TypeLeft} list={game.ListId.Count} bar={game.LstItemClick[9].ObjCustomerCurrent} lock={game.LstItemClick[9].IsLock}");
-        try { game.LstItemClick[9].StartMoveCharacter(1); } catch (System.Exception e) { System.Console.WriteLine("STACK " + e.ToString().Replace("\n", " | ")); }
-        System.Console.WriteLine("R "  + $" ids={string.Join(",", game.ListId)} types={string.Join(",", game.ListTypePos)} pid={string.Join(",", game.LstItemClick[9].ObjCustomerCurrent.ProductID)} sel={game.IsSelectedCustomer} moving={chef.IsMoving} pos={chef.IndexPos}");
-        Host.Wait(1);
-        System.Console.WriteLine($"P3 L={chef.idfoodL} coins={GameSetting.Current_Coins} heart={GameSetting.Current_Heart}");
-        Host.Wait(5);
-        System.Console.WriteLine(Run("tap ClickCoin@BubblePayment.ClickBubbleCoins"));
-        Host.Wait(1);
-        System.Console.WriteLine($"P4 coins={GameSetting.Current_Coins} heart={GameSetting.Current_Heart}");
-        foreach (var l in Log) System.Console.WriteLine("LOG " + l);
+        Assert.Equal(new[] { 2 }, Show<System.Collections.Generic.List<int>>("CustomerObject.ProductID"));   // at the bar: steak with asparagus
+        foreach (var bar in new[] { "BAR1", "BAR2" })
+        {
+            Run("tap ItemClick@PAN1.StartMoveCharacter 1");
+            Run("tap ItemClick@POINT1.StartMoveCharacter 1");
+            Run("tap ItemClick@POINT2.StartMoveCharacter 1");
+            Run("tap ItemClick@" + bar + ".StartMoveCharacter 1");
+            Host.Wait(8);
+            if (bar == "BAR1") Assert.Equal(15, GameSetting.Current_Coins);   // steak 6, asparagus 6, a happy customer's 3 tip
+        }
+        Assert.Equal("30/15", Show<UnityEngine.UI.Text>("TopBar.txtCoins").text);
+
+        Host.Wait(40);   // the others run out of patience and leave: the level ends on its coins
+        Assert.True(Show<bool>("GameWin.isActiveAndEnabled"));
+        Assert.Equal(82, PlayerPrefs.GetInt("Levels"));
+        Assert.Equal(3, PlayerPrefs.GetInt("numberStar81"));
+        Assert.Empty(Errors);
     }
 }

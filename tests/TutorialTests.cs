@@ -10,6 +10,21 @@ public class TutorialTests : GameTest
     // The one button a tutorial step leaves to tap, and the step it belongs to.
     string Target() => Object.FindObjectsOfType<TutorialClick>().Single().transform.parent.name;
 
+    // The map, past its own tutorials, with the last level unlocked.
+    void StartOnTheMap(int level)
+    {
+        PlayerPrefs.SetInt("FirstInteraction", 1);
+        PlayerPrefs.SetInt("Levels", level);
+        PlayerPrefs.SetString("ThanksVersion", Application.version);
+        PlayerPrefs.SetString("TutorialMap", "Ok");
+        PlayerPrefs.SetString("TutorialUpgrade", "OK");
+        Host.Start();
+        Host.Wait(5);
+    }
+
+    // A chef of the Decorate popup.
+    ModelCharacter Chef(int id) => Object.FindObjectsOfType<CharacterBurger>().Single(c => c.modelCharacter.id == id).modelCharacter;
+
     [Fact]
     public void ANewPlayerIsLedStepByStepThroughTheFirstLevel()
     {
@@ -67,19 +82,6 @@ public class TutorialTests : GameTest
         Assert.False(tutorial.gameObject.activeSelf);
         Assert.Empty(Errors);
     }
-
-    void StartOnTheMap(int level)
-    {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", level);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
-        PlayerPrefs.SetString("TutorialMap", "Ok");
-        PlayerPrefs.SetString("TutorialUpgrade", "OK");
-        Host.Start();
-        Host.Wait(5);
-    }
-
-    ModelCharacter Chef(int id) => Object.FindObjectsOfType<CharacterBurger>().Single(c => c.modelCharacter.id == id).modelCharacter;
 
     [Fact]
     public void AChefIsBoughtWithGemsUsedAndSpeedsTheChefInTheNextLevel()

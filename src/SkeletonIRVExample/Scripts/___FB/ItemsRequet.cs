@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,5 +20,20 @@ public class ItemsRequet : MonoBehaviour
         txtButton.text = btnName;
         txtTitle.text = title;
         txtMessage.text = message;
+    }
+
+    // The row's button: "Accept" takes the friend's life, "Send" sends one to the friend who asked.
+    public void ClickButton()
+    {
+        if (txtButton.text == "Accept")
+        {
+            GameConstan.AddHeart(1);
+        }
+        else
+        {
+            FB.AppRequest("Here is a life for you!", OGActionType.TURN, null, new List<string> { ID }, "sendlives", "Send Lives", null);
+        }
+        GameSetting.CountListInbox--;
+        Destroy(gameObject);
     }
 }
