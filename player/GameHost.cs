@@ -64,7 +64,9 @@ namespace GamePlayer
 
         public string Tap(string target, params string[] args)
         {
-            var (type, name) = Split(target);
+            var (type, path) = Split(target);
+            string name = path.Last();
+            if (path.Length > 1) throw new Exception("tap takes Type.Method: " + target);
             var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
                 .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
             if (method == null && args.Length == 0)
@@ -82,34 +84,44 @@ namespace GamePlayer
             return method.ReturnType == typeof(void) ? "" : Format(result);
         }
 
+        // `show Type.member[.member...]`: a static member, or the active component's, and on down the path.
         public object Show(string target)
         {
-            var (type, name) = Split(target);
-            const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
-            MemberInfo member = (MemberInfo)type.GetField(name, all) ?? type.GetProperty(name, all) ?? throw new Exception("no member " + target);
-            bool isStatic = member is FieldInfo f ? f.IsStatic : ((PropertyInfo)member).GetMethod.IsStatic;
-            object self = isStatic ? null : Active(type, target);
-            return member is FieldInfo fi ? fi.GetValue(self) : ((PropertyInfo)member).GetValue(self);
+            var (type, path) = Split(target);
+            object value = null;
+            for (int i = 0; i < path.Length; i++)
+            {
+                const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
+                MemberInfo member = (MemberInfo)type.GetField(path[i], all) ?? type.GetProperty(path[i], all) ?? throw new Exception("no member " + path[i] + " in " + target);
+                bool isStatic = member is FieldInfo f ? f.IsStatic : ((PropertyInfo)member).GetMethod.IsStatic;
+                object self = isStatic ? null : i == 0 ? Active(type, target) : value ?? throw new Exception(path[i - 1] + " is null in " + target);
+                value = member is FieldInfo fi ? fi.GetValue(self) : ((PropertyInfo)member).GetValue(self);
+                if (value != null) type = value.GetType();
+            }
+            return value;
         }
 
         // The live component of that type; `Type@Name.member` picks the one on the object named Name (one station of many).
         static Component Active(Type type, string target)
         {
-            int at = target.IndexOf('@'), dot = target.LastIndexOf('.');
-            string name = at < 0 ? null : target.Substring(at + 1, dot - at - 1);
+            int at = target.IndexOf('@');
+            string name = at < 0 ? null : target.Substring(at + 1).Split('.')[0];
             return (Component)UnityEngine.Object.FindObjectsOfType(type).FirstOrDefault(o => name == null || ((Component)o).gameObject.name == name)
                 ?? throw new Exception("no active " + type.Name + (name == null ? "" : " on " + name));
         }
 
-        static (Type, string) Split(string target)
+        // Type (by name, or full name with its namespace) and the members after it.
+        static (Type, string[]) Split(string target)
         {
-            int dot = target.LastIndexOf('.');
-            if (dot < 0) throw new Exception("use Type.member: " + target);
-            string typeName = target.Substring(0, dot).Split('@')[0];
-            Type type = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name is "Game" or "Stubs")
-                .SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.FullName == typeName || t.Name == typeName)
-                ?? throw new Exception("unknown type " + typeName);
-            return (type, target.Substring(dot + 1));
+            string[] parts = System.Text.RegularExpressions.Regex.Replace(target, "@[^.]*", "").Split('.');
+            var types = AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name is "Game" or "Stubs").SelectMany(a => a.GetTypes()).ToArray();
+            for (int k = parts.Length - 1; k > 0; k--)
+            {
+                string typeName = string.Join(".", parts.Take(k));
+                Type type = types.FirstOrDefault(t => t.FullName == typeName || t.Name == typeName);
+                if (type != null) return (type, parts.Skip(k).ToArray());
+            }
+            throw new Exception("unknown type in " + target);
         }
 
         static object Convert(string text, Type type)

@@ -46,17 +46,18 @@ namespace GamePlayer
             var items = Wire.Add<ManageItem>(canvas, "ManageItem");
             var shown = Wire.Many(11, i => Wire.Child(items.gameObject, "Item" + i));
             var icons = Wire.Many(11, i => Wire.Add<UIEffectItem>(items.gameObject, "Icon" + i).gameObject);
-            var effects = Wire.Many(16, i => Wire.Child(items.gameObject, "Effect" + i));
-            var locks = Wire.Many(11, i => Wire.Child(items.gameObject, "Lock" + i));
+            var effects1 = Wire.Many(8, i => Wire.Child(items.gameObject, "Effect1_" + i));
+            var effects2 = Wire.Many(8, i => Wire.Child(items.gameObject, "Effect2_" + i));
             SteakhouseSet(items, "LstItem", shown);
             SteakhouseSet(items, "LstIcon", icons);
-            SteakhouseSet(items, "LstEffect1", effects.Take(8).ToArray());
-            SteakhouseSet(items, "LstEffect2", effects.Skip(8).ToArray());
-            SteakhouseSet(items, "LstLock", locks);
+            SteakhouseSet(items, "LstEffect1", effects1);
+            SteakhouseSet(items, "LstEffect2", effects2);
+            SteakhouseSet(items, "LstLock", Wire.Many(11, i => Wire.Child(items.gameObject, "Lock" + i)));
             items.prefabEffectUpgrade = Resources.Load<GameObject>("Steakhouse/EffectUpgrade");
             // The first levels' tutorial (started by ManageItem): one object a step, that the chef's and customers' moves advance.
             items.tutorial = Wire.Add<TutorialHC>(canvas, "Tutorial");
             items.tutorial.Tutorial = Wire.Many(17, i => Wire.Child(items.tutorial.gameObject, "Step" + i));
+            // The wine machine's clock fills the tray's cups; the soup pot's, started by a tap, fills its tray's bowls.
             var wine = game.LstItemClick[20]._clock;
             wine.FriedFood = Wire.Many(3, i => Wire.Add<Image>(game.LstItemClick[21].gameObject, "Cup" + i).gameObject);
             var soup = game.LstItemClick[23]._clock = game.LstItemClick[22]._clock;
@@ -100,7 +101,7 @@ namespace GamePlayer
                 items.tutorial, items.imgPan1, items.imgPan2, items.imgPan3, items.imgPan4 }
                 .Concat(game.LstItemClick.Where(p => p._clock && p._clock != wine).Select(p => p._clock))
                 .Concat(game.LstYummy).Concat(upgraded).Select(c => c.gameObject)
-                .Concat(items.tutorial.Tutorial).Concat(shown).Concat(icons).Concat(effects).Concat(stars.starIcon).Concat(wine.FriedFood).Concat(soup.FriedFood)
+                .Concat(items.tutorial.Tutorial).Concat(shown).Concat(icons).Concat(effects1).Concat(effects2).Concat(stars.starIcon).Concat(wine.FriedFood).Concat(soup.FriedFood)
                 .Concat(new[] { game.starWin, game.you, game.win, game.LockClick, chef.FullHand, chef.SpeedEffect });
             foreach (var popup in hidden) popup.SetActive(false);
         }

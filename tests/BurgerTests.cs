@@ -37,15 +37,23 @@ public class BurgerTests : GameTest
         Assert.Equal(new[] { 0 }, Show<System.Collections.Generic.List<int>>("CustomerObject.ProductID"));
         ServeABurger();
         Assert.Equal(15, GameSetting.Current_Coins);
-        ServeABurger();
-        Assert.Equal(27, GameSetting.Current_Coins);
-        Assert.Equal("27/15", Show<UnityEngine.UI.Text>("TopBar.txtCoins").text);
+        Host.Wait(3);
+        Run("tap ProductObject@SODA.StartMoveCharacter 0");
+        Host.Wait(3);
+        Run("tap StatusObject.SelectStatus");
+        Host.Wait(5);
+        Assert.Equal(21, GameSetting.Current_Coins);
+        Assert.Equal("21/15", Show<UnityEngine.UI.Text>("TopBar.txtCoins").text);
 
-        Host.Wait(60);
+        // The goal is met but short of three stars: the game offers more customers, declined.
+        Host.Wait(30);
+        Assert.True(Show<bool>("NeedBuyCus.isActiveAndEnabled"));
+        Run("tap NeedBuyCus.Quit");
+        Host.Wait(6);
         Assert.True(Show<bool>("GameWin.isActiveAndEnabled"));
         Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
-        Assert.Equal(3, PlayerPrefs.GetInt("numberStar1"));
-        Assert.Equal(27, PlayerPrefs.GetInt("HightScore_Level1"));
+        Assert.Equal(2, PlayerPrefs.GetInt("numberStar1"));
+        Assert.Equal(GameSetting.Current_Coins, PlayerPrefs.GetInt("HightScore_Level1"));
         Assert.Empty(Errors);
     }
 

@@ -68,7 +68,7 @@ public class TutorialTests : GameTest
         Host.Wait(2);
         Assert.True(tutorial.ObjTutorial[7].gameObject.activeInHierarchy);
         Assert.Equal("Free", Show<ItemHandle>("UIUpgradeHandle.itemMachineCoffee").txtCoin.text);
-        tutorial.btnUpgrade.OnPointerClick(null);
+        Run("tap TutorialMap.btnUpgrade");
         Host.Wait(3);
         Assert.Equal(2, PlayerPrefs.GetInt("Machine_Coffee_Up"));
         Assert.Equal(50, GameConstan.GetCoin());
