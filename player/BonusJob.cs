@@ -1,7 +1,6 @@
 // J12-J14 on the map: the daily bonus's seven day boxes, the achievement list (its data as the scene holds it, and
 // its item prefab), the video reward popup that the top bar shows after a watched video; in a level, the win's reward boxes.
 using System.Linq;
-using System.Reflection;
 using DG.Tweening;
 using Spine.Unity;
 using UnityEngine;
@@ -24,7 +23,7 @@ namespace GamePlayer
             {
                 var reward = box.AddComponent<RanDomRewardVideo>();
                 Wire.Fill(box);
-                foreach (var hidden in new[] { box, reward.groupCoin, reward.groupGem, reward.groupBoost, BonusField<GameObject>(reward, "objReward"), BonusField<GameObject>(reward, "btnClaim") })
+                foreach (var hidden in new[] { box, reward.groupCoin, reward.groupGem, reward.groupBoost, Wire.Get<GameObject>(reward, "objReward"), Wire.Get<GameObject>(reward, "btnClaim") })
                     hidden.SetActive(false);
             }
         }
@@ -36,14 +35,14 @@ namespace GamePlayer
             // The daily bonus: a box a day (background, icon and "today" mark), the opening box's animation.
             var daily = canvas.GetComponentInChildren<DailyBonus>(true);
             var days = Wire.Many(7, i => Wire.Add<Image>(daily.gameObject, "Day" + (i + 1)).gameObject);
-            MapField(daily, "ListBg", days.Select(d => Wire.Add<Image>(d, "Bg")).ToArray());
-            MapField(daily, "LstIcon", days.Select(d => Wire.Add<ZoomBtn>(d, "Icon").gameObject.AddComponent<Image>()).ToArray());
-            MapField(daily, "LstToday", days.Select(d => Wire.Add<Image>(d, "Today")).ToArray());
-            MapField(daily, "LstSprIconUnlock", Wire.Assets<Sprite>(7));
-            MapField(daily, "LstSprIconLock", Wire.Assets<Sprite>(7));
-            BonusField<GameObject>(daily, "boxSmall").AddComponent<SkeletonGraphic>();
+            Wire.Set(daily, "ListBg", days.Select(d => Wire.Add<Image>(d, "Bg")).ToArray());
+            Wire.Set(daily, "LstIcon", days.Select(d => Wire.Add<ZoomBtn>(d, "Icon").gameObject.AddComponent<Image>()).ToArray());
+            Wire.Set(daily, "LstToday", days.Select(d => Wire.Add<Image>(d, "Today")).ToArray());
+            Wire.Set(daily, "LstSprIconUnlock", Wire.Assets<Sprite>(7));
+            Wire.Set(daily, "LstSprIconLock", Wire.Assets<Sprite>(7));
+            Wire.Get<GameObject>(daily, "boxSmall").AddComponent<SkeletonGraphic>();
             foreach (var name in new[] { "BoxGroup", "boxSmall", "boxBig", "groupCoin", "groupGem", "groupBoost", "btnOK" })
-                BonusField<GameObject>(daily, name).SetActive(false);
+                Wire.Get<GameObject>(daily, name).SetActive(false);
 
             // The achievements: what each one counts, its three goals and their gems.
             var achievements = Wire.Add<AchievementControl>(canvas, "Achievements");
@@ -70,7 +69,7 @@ namespace GamePlayer
             // The top bar's video popup: the reward of a video watched on the map.
             var top = canvas.GetComponentInChildren<TopBarMap>(true);
             var video = top.popupVideo.AddComponent<PopupWatchVideo>();
-            MapField(video, "box", Wire.Add<SkeletonGraphic>(video.gameObject, "Box"));
+            Wire.Set(video, "box", Wire.Add<SkeletonGraphic>(video.gameObject, "Box"));
             Wire.Fill(video.gameObject);
             foreach (var group in new[] { video.groupReward, video.groupGem, video.groupBoost, video.groupComeback }) group.SetActive(false);
         }
@@ -79,18 +78,15 @@ namespace GamePlayer
             new AchievementObj(type, name, new[] { level1, level2, level3 }.Select(n => string.Format(content, n)).ToArray(),
                 level1, level2, level3, 5, 10, 20, 0, 0);
 
-        static T BonusField<T>(object script, string name) =>
-            (T)script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(script);
-
         // An achievement's line in the list: name, goal, progress, stars, the claim button and the gems that fly up.
         static GameObject BonusPrefab(string path)
         {
             if (path != "Prefab/Achievement/ItemAchievement") return null;
             var item = Wire.Add<AchievementItem>(null, "ItemAchievement");
             item.star = Wire.Many(3, i => Wire.Child(item.gameObject, "Star" + i));
-            MapField(item, "gemIcon", Wire.Add<RewardGemAchi>(item.gameObject, "GemIcon").gameObject);
+            Wire.Set(item, "gemIcon", Wire.Add<RewardGemAchi>(item.gameObject, "GemIcon").gameObject);
             Wire.Fill(item.gameObject);
-            foreach (var hidden in item.star.Append(BonusField<GameObject>(item, "gemIcon"))) hidden.SetActive(false);
+            foreach (var hidden in item.star.Append(Wire.Get<GameObject>(item, "gemIcon"))) hidden.SetActive(false);
             return item.gameObject;
         }
     }

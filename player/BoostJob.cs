@@ -19,12 +19,12 @@ namespace GamePlayer
             {
                 var tab = buy.gameObject;
                 tab.transform.SetParent(shop.tabBoost.transform, false);
-                BoostSet(buy, "txtPrice", BoostItems(tab, "Price", 7, go => go.AddComponent<Text>()));
+                Wire.Set(buy, "txtPrice", BoostItems(tab, "Price", 7, go => go.AddComponent<Text>()));
                 buy.txtNumBosst = BoostItems(tab, "Count", 7, go => go.AddComponent<Text>());
                 buy.txtLvUnlock = BoostItems(tab, "Unlock", 7, go => go.AddComponent<Text>());
-                BoostSet(buy, "LstBtnPrice", BoostItems(tab, "BtnBuy", 7, go => { go.AddComponent<Button>(); return go.AddComponent<Image>(); }));
-                BoostSet(buy, "LstIconBoost", BoostItems(tab, "Icon", 7, go => { Wire.Add<Image>(go, "Lock"); return go.AddComponent<Image>(); }));
-                BoostSet(buy, "listIcon", Wire.Assets<Sprite>(7));
+                Wire.Set(buy, "LstBtnPrice", BoostItems(tab, "BtnBuy", 7, go => { go.AddComponent<Button>(); return go.AddComponent<Image>(); }));
+                Wire.Set(buy, "LstIconBoost", BoostItems(tab, "Icon", 7, go => { Wire.Add<Image>(go, "Lock"); return go.AddComponent<Image>(); }));
+                Wire.Set(buy, "listIcon", Wire.Assets<Sprite>(7));
                 buy.PopupInfor.SetActive(false);
                 buy.PopupMoney.SetActive(false);
             }
@@ -34,10 +34,10 @@ namespace GamePlayer
             var bar = Wire.Add<BoostGameplay>(ui.gameObject, "BoostGameplay");
             var items = BoostItems(bar.gameObject, "Boost", 3, go => go.AddComponent<Image>());
             Wire.Add<Image>(items[2].gameObject, "Magic");
-            BoostSet(bar, "LstItemBoost", items);
+            Wire.Set(bar, "LstItemBoost", items);
             var checks = items.Select(item => Wire.Add<Image>(item.gameObject, "Check")).ToArray();
-            BoostSet(bar, "LstCheck", checks);
-            BoostSet(bar, "LstPlus", items.Select(item => Wire.Add<Image>(item.gameObject, "Plus")).ToArray());
+            Wire.Set(bar, "LstCheck", checks);
+            Wire.Set(bar, "LstPlus", items.Select(item => Wire.Add<Image>(item.gameObject, "Plus")).ToArray());
             bar.popupInfoBoost = Wire.Add<UIBoostInfo>(ui.gameObject, "UIBoostInfo").gameObject;
             Wire.Fill(bar.gameObject, bar.popupInfoBoost);
             foreach (var check in checks) check.gameObject.SetActive(false);
@@ -48,11 +48,7 @@ namespace GamePlayer
             if (food) foreach (var mark in new[] { food.imgNofireBurger, food.imgNofireHotdog }) mark.gameObject.SetActive(false);
         }
 
-        const System.Reflection.BindingFlags BoostFlags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
-
         static T[] BoostItems<T>(GameObject parent, string name, int count, System.Func<GameObject, T> make) =>
             Wire.Many(count, i => make(Wire.Child(parent, name + i)));
-
-        static void BoostSet(object script, string field, object value) => script.GetType().GetField(field, BoostFlags).SetValue(script, value);
     }
 }

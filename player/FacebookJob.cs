@@ -2,7 +2,6 @@
 // level screen's leaderboard, asking friends for hearts with the requests inbox, and the rows those lists instantiate.
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -42,7 +41,7 @@ namespace GamePlayer
             // level screen's leaderboard list, where the player's own row and the friends' ranked rows go.
             var map = roots.SelectMany(r => r.GetComponentsInChildren<UIMapHandle>(true)).First();
             var levels = roots.SelectMany(r => r.GetComponentsInChildren<ManageLevel>(true)).First();
-            var list = FbField<Transform>(screen, "LstItems");
+            var list = Wire.Get<Transform>(screen, "LstItems");
             screen._localScore = levels._localScore = fb.GetComponentInChildren<LocalScores>(true);
             var manager = levels._fbManage;
             manager.userInfo = screen.userInfo = row;
@@ -82,8 +81,5 @@ namespace GamePlayer
             if (row is ItemsRequet request) Wire.Add<Button>(row.gameObject, "Button").onClick.AddListener(request.ClickButton);
             return row.gameObject;
         }
-
-        static T FbField<T>(object script, string name) =>
-            (T)script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(script);
     }
 }

@@ -1,7 +1,6 @@
 // Scene of the Map (scene 2): the three restaurants' level buttons, the level screen, the top bar, the navigation,
 // the loading screen, and the other jobs' popups (inactive) that the map's scripts point at.
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,7 +14,7 @@ namespace GamePlayer
             var map = Wire.Add<UIMapHandle>(canvas, "UIMapHandle");
             map.gameObject.AddComponent<ResoureMapHandle>();
             map.canvas = canvas;
-            map.btnStarterPack = Wire.Add<Image>(canvas, "BtnStarterPack").gameObject.AddComponent<Button>();
+            map.btnStarterPack = Wire.Add<Button>(canvas, "BtnStarterPack");
             map.prefabUIRestaurantInfo = (GameObject)Resources.Load("Map/UIRestaurantInfo");
             map.prefabUIComingSoon = (GameObject)Resources.Load("Map/UIComingSoon");
             map.prefabNoInternetConnect = (GameObject)Resources.Load("Map/UINoInternet");
@@ -28,7 +27,7 @@ namespace GamePlayer
             levels.grid = Wire.Child(scroll.gameObject, "Grid");
             var restaurants = Wire.Many(3, r => Wire.Child(levels.grid, "Restaurant" + (r + 1)));
             levels.Drag_Level = Wire.Many(120, i => LevelButton(restaurants[i / 40], i + 1));
-            MapField(levels, "LstPlusGems", Wire.Many(20, i => Wire.Child(levels.grid, "PlusGems" + i)));
+            Wire.Set(levels, "LstPlusGems", Wire.Many(20, i => Wire.Child(levels.grid, "PlusGems" + i)));
 
             var nav = Wire.Add<UINaviagteButtonHandle>(canvas, "Navigate");
             nav.scrollMap = scroll;
@@ -42,8 +41,8 @@ namespace GamePlayer
             var control = Wire.Add<MapController>(canvas, "MapController");
             control.levelScreen = screen.gameObject;
             screen.btnPlay = Wire.Add<ZoomBtn>(screen.gameObject, "BtnPlay").gameObject.AddComponent<Button>();
-            MapField(screen, "txtNumBosster", Wire.Many(3, i => Wire.Add<Text>(screen.gameObject, "NumBooster" + i)));
-            MapField(screen, "LstCheck", Wire.Many(3, i => Wire.Add<Image>(screen.gameObject, "Check" + i)));
+            Wire.Set(screen, "txtNumBosster", Wire.Many(3, i => Wire.Add<Text>(screen.gameObject, "NumBooster" + i)));
+            Wire.Set(screen, "LstCheck", Wire.Many(3, i => Wire.Add<Image>(screen.gameObject, "Check" + i)));
             var stars = screen._starEffect = Wire.Add<starFxController>(screen.gameObject, "StarFx");
             stars.starFX = Wire.Many(3, i => Wire.Add<ZoomStar>(stars.gameObject, "Star" + i).gameObject);
 
@@ -71,9 +70,6 @@ namespace GamePlayer
             Wire.Add<Text>(level.imageButton.gameObject, "Text").text = id.ToString();
             return level;
         }
-
-        static void MapField(object script, string name, object value) =>
-            script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(script, value);
 
         static GameObject MapPrefab(string path) => path switch
         {

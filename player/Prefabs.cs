@@ -7,6 +7,6 @@ namespace GamePlayer
     public static partial class Scenes
     {
         public static UnityEngine.Object LoadPrefab(string path, Type type) =>
-            type.IsAssignableFrom(typeof(GameObject)) ? MapPrefab(path) ?? BurgerPrefab(path) ?? SeafoodPrefab(path) ?? SteakhousePrefab(path) ?? BonusPrefab(path) ?? PopupsPrefab(path) ?? FacebookPrefab(path) : null;
+            type.IsAssignableFrom(typeof(GameObject)) ? MapPrefab(path) ?? KitchenPrefab(path) ?? BurgerPrefab(path) ?? SeafoodPrefab(path) ?? SteakhousePrefab(path) ?? BonusPrefab(path) ?? PopupsPrefab(path) ?? FacebookPrefab(path) : null;
     }
 }

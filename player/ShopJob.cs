@@ -1,7 +1,6 @@
 // J9 and J10: the shop (coin, gem and boost tabs), its packs, the special offer and the starter pack, completed
 // where the map's and the levels' builders made them: the pack lists the scripts index, buy buttons, tab images.
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,7 +17,6 @@ namespace GamePlayer
             // Each tab holds its pack list; the tab buttons show their (de)selected sprite.
             shop.iapCoins.transform.SetParent(shop.tabCoin.transform, false);
             shop.iapGems.transform.SetParent(shop.tabGem.transform, false);
-            foreach (var button in new[] { shop.btnCoin, shop.btnGem, shop.btnBoost }) button.gameObject.AddComponent<Image>();
             var coins = shop.iapCoins;
             coins.arrayCoinsText = Texts(coins.gameObject, "Coins", 10);
             coins.arrayPriceText = Texts(coins.gameObject, "Price", 8);
@@ -41,7 +39,7 @@ namespace GamePlayer
             var offer = roots.SelectMany(r => r.GetComponentsInChildren<UISpecialOfferHandle>(true)).First();
             foreach (var script in new MonoBehaviour[] { shop, offer })
                 foreach (var name in new[] { "PopupRewardIAP", "groupCoin", "groupGem", "btnOK" })
-                    ((GameObject)script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script)).SetActive(false);
+                    Wire.Get<GameObject>(script, name).SetActive(false);
         }
 
         static Text[] Texts(GameObject parent, string name, int count) => Wire.Many(count, i => Wire.Add<Text>(parent, name + i));

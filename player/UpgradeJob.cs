@@ -47,8 +47,6 @@ namespace GamePlayer
             for (int i = 0; i < count; i++) set(items[i], i + 1);
             Wire.Fill(ui);
             for (int i = 0; i < count; i++) items[i].transform.SetParent(ui.transform.Find(i < 4 ? "scrollKitchen" : "scrollIngredient"), false);
-            foreach (var button in ui.GetComponentsInChildren<Button>(true))
-                if (!button.image) button.gameObject.AddComponent<Image>();
             return items;
         }
 

@@ -16,6 +16,8 @@ namespace GamePlayer
         public static Component Add(GameObject parent, string name, Type type)
         {
             var go = Child(parent, name);
+            // A Selectable (Button, Toggle...) has its Image, as Unity's UI buttons have.
+            if (typeof(Selectable).IsAssignableFrom(type)) go.AddComponent<Image>();
             return type == typeof(Transform) || type == typeof(RectTransform) ? go.transform : go.AddComponent(type);
         }
 
@@ -33,6 +35,14 @@ namespace GamePlayer
             go.SetActive(false);
             return go;
         }
+
+        // A script's public or private instance field, as the scene file sets it.
+        public static void Set(object script, string field, object value) => Field(script, field).SetValue(script, value);
+
+        public static T Get<T>(object script, string field) => (T)Field(script, field).GetValue(script);
+
+        static FieldInfo Field(object script, string field) =>
+            script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
         public static T[] Many<T>(int count, Func<int, T> make) => Enumerable.Range(0, count).Select(make).ToArray();
 

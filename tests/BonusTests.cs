@@ -8,13 +8,8 @@ public class BonusTests : GameTest
     // A later start, past the map's tutorial: the game opens the map and checks the daily bonus.
     void StartAtTheMap()
     {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", 1);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
         PlayerPrefs.SetInt("TutorialMap", 1);
-        Host.Start();
-        Host.Wait(8);
-        Assert.Equal(2, Scene);
+        StartAtMap();
     }
 
     bool Active(string name) => GameObject.Find(name) != null;
@@ -77,19 +72,15 @@ public class BonusTests : GameTest
     }
 
     [Fact]
-    public void AWatchedVideoGivesCoinsAndOfflineTheWarningShowsInstead()
+    public void AWatchedVideoGivesGemsAndOfflineTheWarningShowsInstead()
     {
         StartAtTheMap();
-        int coins = GameConstan.GetCoin();
-        Run("tap TopBarMap.BuyCoins");
-        Run("tap ShopController.WatchVideo");
-        Assert.True(Active("WarningAds"));
-        Run("tap WarningAds.WatchVideo 3");
-        Host.Wait(2);
-        Assert.Equal(coins + 200, GameConstan.GetCoin());
-        Assert.Equal(1, PlayerPrefs.GetInt("CountWatchAdsShop"));
-
         int gems = GameConstan.GetGem();
+        Run("tap TopBarMap.ShowVideoAds");
+        Host.Wait(2);
+        Assert.Equal(gems + 2, GameConstan.GetGem());
+        Assert.Equal(1, PlayerPrefs.GetInt("CountWatchAds"));
+
         Environment.SetEnvironmentVariable("GAME_OFFLINE", "1");
         try
         {
@@ -98,8 +89,8 @@ public class BonusTests : GameTest
         }
         finally { Environment.SetEnvironmentVariable("GAME_OFFLINE", null); }
         Assert.True(Active("UINoInternet(Clone)"));
-        Assert.Equal(gems, GameConstan.GetGem());
-        Assert.Equal(0, PlayerPrefs.GetInt("CountWatchAds"));
+        Assert.Equal(gems + 2, GameConstan.GetGem());
+        Assert.Equal(1, PlayerPrefs.GetInt("CountWatchAds"));
         Assert.Empty(Errors);
     }
 

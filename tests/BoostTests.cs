@@ -8,21 +8,11 @@ using Xunit;
 
 public class BoostTests : GameTest
 {
-    void StartAtMap(int levels)
-    {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", levels);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
-        PlayerPrefs.SetInt("TutorialHC", 1);
-        Host.Start();
-        Host.Wait(6);
-        Assert.Equal(2, Scene);
-    }
-
     [Fact]
     public void BoostBoughtInTheShopIsChosenForALevelAndUsedInIt()
     {
         PlayerPrefs.SetInt("PlayerGems1", 20);
+        PlayerPrefs.SetInt("TutorialHC", 1);
         StartAtMap(3);   // level 3 opens the no-fire boost: its screen gives the first three
         Run("tap LevelScreen.Closed");
         Run("tap TopBarMap.BuyBosster");
@@ -59,12 +49,10 @@ public class BoostTests : GameTest
             update.CommandText = "update GamePlay1 set TYPE_LEVEL = 2 where LEVELS = 1";
             update.ExecuteNonQuery();
         }
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("TutorialHC", 1);
         PlayerPrefs.SetInt("Booster30s", 0);
         PlayerPrefs.SetInt("PlayerGems1", gems);
-        Host.Start();
-        Host.Wait(15);
+        StartAtLevel1();
+        Host.Wait(10);
         Assert.Equal(3, Scene);
         Assert.Equal("0:00", Show<Text>("TopBar.txtCUS_NUM").text);
         Assert.Equal("Want 30 more seconds?", Show<Text>("NeedBuyTimes.txtContent").text);
@@ -104,7 +92,8 @@ public class BoostTests : GameTest
     {
         PlayerPrefs.SetInt("PlayerHeart", 1);   // four spent: the first half hour runs
         PlayerPrefs.SetString("TimeHeartBar", DateTime.Now.ToString());
-        StartAtMap(1);
+        PlayerPrefs.SetInt("TutorialHC", 1);
+        StartAtMap();
         Run("tap LevelScreen.ClickButton");
         Host.Wait(5);
         Run("tap TopBar.PauseGame");

@@ -5,16 +5,6 @@ using Xunit;
 
 public class BurgerTests : GameTest
 {
-    // Burger level 1 with its tutorial already seen: the kitchen opens and customers come on the level's timing.
-    void StartLevel1()
-    {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("TutorialHC", 1);
-        Host.Start();
-        Host.Wait(5);
-        Assert.Equal(3, Scene);
-    }
-
     // The chef grills a patty, takes a bun and the cooked patty, and brings the burger to the customer at the bar.
     void ServeABurger()
     {
@@ -32,7 +22,7 @@ public class BurgerTests : GameTest
     public void ServedCustomersPayAndTheGoalWinsTheLevel()
     {
         PlayerPrefs.SetInt("TusReward", 1);
-        StartLevel1();
+        StartAtLevel1();
         Host.Wait(7);
         Assert.Equal(new[] { 0 }, Show<System.Collections.Generic.List<int>>("CustomerObject.ProductID"));
         ServeABurger();
@@ -60,7 +50,7 @@ public class BurgerTests : GameTest
     [Fact]
     public void CustomersLeftUnservedLoseTheLevel()
     {
-        StartLevel1();
+        StartAtLevel1();
         Host.Wait(70);
         Assert.Empty(GameSetting.LstCustomerCreate);
         Run("tap NeedBuyCus.Quit");
@@ -74,7 +64,7 @@ public class BurgerTests : GameTest
     [Fact]
     public void PauseStopsTimeResumeGoesOnRestartReloadsAndBackOpensTheMap()
     {
-        StartLevel1();
+        StartAtLevel1();
         Run("tap TopBar.PauseGame");
         Host.Wait(1);
         Assert.True(Show<bool>("PauseGameControll.isActiveAndEnabled"));

@@ -6,22 +6,12 @@ using Xunit;
 
 public class FacebookTests : GameTest
 {
-    void StartAtMap(bool signedIn)
-    {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", 1);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
-        if (signedIn) PlayerPrefs.SetInt("isLoginFB", 1);
-        Host.Start();
-        Host.Wait(5);
-    }
-
     string[] Rows<T>(System.Func<T, string> text) where T : Component => Object.FindObjectsOfType<T>().Select(text).ToArray();
 
     [Fact]
     public void SignedInWinnerSeesLevelLeaderboardWithNewScoreInPlace()
     {
-        StartAtMap(signedIn: false);
+        StartAtMap();
         var login = Show<FacebookManager>("FacebookManager.instance").btnFB;
         Assert.True(login.activeSelf);
         Run("tap FacebookManager.InitFB");
@@ -52,7 +42,8 @@ public class FacebookTests : GameTest
     [Fact]
     public void AskingFriendsForHeartsSendsRequestsAndAnAcceptedLifeAddsAHeart()
     {
-        StartAtMap(signedIn: true);
+        PlayerPrefs.SetInt("isLoginFB", 1);
+        StartAtMap();
         var ask = Show<AskHeart>("AskHeart.instance");
         Assert.True(ask.btnInbox.activeSelf);
         Assert.Equal("2", ask.txtInbox.text);
@@ -73,6 +64,6 @@ public class FacebookTests : GameTest
         for (int row = 0; row < 2; row++, Host.Wait(0.1f)) Run("tap ItemsRequet.ClickButton");
         Assert.Equal(hearts + 1, GameConstan.GetHeart());
         Assert.Contains("\"to\":[\"1000000000000002\"],\"data\":\"sendlives\"", File.ReadAllText(Path.Combine(Host.DataPath, "facebook.json")));
-        Assert.True(Errors.Length == 0, string.Join("\n", Errors));
+        Assert.Empty(Errors);
     }
 }

@@ -7,16 +7,6 @@ using Xunit;
 
 public class MapTests : GameTest
 {
-    void StartAtMap(int levels)
-    {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", levels);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
-        Host.Start();
-        Host.Wait(6);
-        Assert.Equal(2, Scene);
-    }
-
     [Fact]
     public void OpeningLevelOneShowsItsGoalAndPlayLoadsTheBurgerRestaurant()
     {

@@ -52,10 +52,7 @@ public class PopupTests : GameTest
     [Fact]
     public void RateAfterAWinThenMoreGamesRandomFoodAndRestaurantInfoOnTheMap()
     {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("TutorialHC", 1);
-        Host.Start();
-        Host.Wait(5);
+        StartAtLevel1();
         GameSetting._showRate = GameSetting.Rate_Num - 1;
         Run("tap GamePlay.TestButton 1");
         Host.Wait(5);

@@ -7,15 +7,9 @@ public class SeafoodTests : GameTest
     [Fact]
     public void Level41FromTheMapIsPlayedByCookingAndServingFishToItsSavedWin()
     {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", 41);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
         PlayerPrefs.SetString("Tutorial41", "Ok");
-        Host.Start();
-        Host.Wait(6);
-        Run("tap DragSelectLevel@Level41.ClickButton");
-        Host.Wait(1);
-        Run("tap LevelScreen.ClickButton");
+        StartAtMap(41);
+        PlayLevel(41);
         Host.Wait(4);
         Assert.Equal(4, Scene);
         Assert.Equal(2, GameSetting.IDRestaurant);

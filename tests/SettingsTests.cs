@@ -8,13 +8,9 @@ using Xunit;
 
 public class SettingsTests : GameTest
 {
-    void StartAtMap()
+    void OpenSettingsOnTheMap()
     {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", 1);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
-        Host.Start();
-        Host.Wait(5);
+        StartAtMap();
         Run("tap TopBarMap.ShowSetting");
         Host.Wait(1);
     }
@@ -38,7 +34,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void KnownGiftCodeGivesItsCoinsOnce()
     {
-        StartAtMap();
+        OpenSettingsOnTheMap();
         int coins = GameConstan.GetCoin();
         var gift = OpenGiftCode();
         Claim(gift, "CHEFCOINS500");
@@ -54,7 +50,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void EmptyOrUnknownCodeShowsTheNoticeAndOfflineTheNoInternetPopup()
     {
-        StartAtMap();
+        OpenSettingsOnTheMap();
         int gems = GameConstan.GetGem();
         var gift = OpenGiftCode();
         Claim(gift, "");
@@ -74,7 +70,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void SwitchesAreSavedObeyedAndKeptAfterARestart()
     {
-        StartAtMap();
+        OpenSettingsOnTheMap();
         Run("tap SettingControler.SettingSound");
         Run("tap SettingControler.SettingMusic");
         Run("tap SettingControler.SettingNotifi");
@@ -102,7 +98,7 @@ public class SettingsTests : GameTest
     [Fact]
     public void LeavingSchedulesTheComeBackNotificationsAndReturningCancelsThem()
     {
-        StartAtMap();
+        OpenSettingsOnTheMap();
         Run("tap EngineHost.Pause true");
         Assert.Equal(7, NotificationManager.Scheduled.Count);
         Assert.Contains("Notification scheduled: Cooking Idol in 1.00:00:00", Log);

@@ -6,16 +6,6 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-    void StartAtMap()
-    {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", 1);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
-        Host.Start();
-        Host.Wait(5);
-        Assert.Equal(2, Scene);
-    }
-
     [Fact]
     public void ShopOpensOnTheCoinTabWithTheDatabasePacksAndAVideoGivesFreeCoins()
     {

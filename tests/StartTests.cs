@@ -21,12 +21,7 @@ public class StartTests : GameTest
     [Fact]
     public void LaterStartSkipsTheTermsAndOpensTheMap()
     {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", 1);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
-        Host.Start();
+        StartAtMap();
         Assert.DoesNotContain(Log, l => l.Contains("Terms of use"));
-        Host.Wait(5);
-        Assert.Equal(2, Scene);
     }
 }

@@ -7,15 +7,9 @@ public class SteakhouseTests : GameTest
     [Fact]
     public void Level81FromTheMapIsPlayedByCookingAndServingSteakToItsSavedWin()
     {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", 81);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
         PlayerPrefs.SetString("Tutorial81", "Ok");
-        Host.Start();
-        Host.Wait(6);
-        Run("tap DragSelectLevel@Level81.ClickButton");
-        Host.Wait(1);
-        Run("tap LevelScreen.ClickButton");
+        StartAtMap(81);
+        PlayLevel(81);
         Host.Wait(4);
         Assert.Equal(5, Scene);
         Assert.Equal(3, GameSetting.IDRestaurant);

@@ -13,13 +13,9 @@ public class TutorialTests : GameTest
     // The map, past its own tutorials, with the last level unlocked.
     void StartOnTheMap(int level)
     {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", level);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
         PlayerPrefs.SetString("TutorialMap", "Ok");
         PlayerPrefs.SetString("TutorialUpgrade", "OK");
-        Host.Start();
-        Host.Wait(5);
+        StartAtMap(level);
     }
 
     // A chef of the Decorate popup.
@@ -51,17 +47,23 @@ public class TutorialTests : GameTest
         Assert.True(GameSetting.Current_Coins > 0);
         Host.Wait(10);
         Assert.Equal("Step56", Target());
+        // The second customer's coffee, the machine's cup, the payment, then the end: the tutorial is saved as done.
+        foreach (var step in new[] { "Step56", "Step33", "Step23" })
+        {
+            Assert.Equal(step, Target());
+            Run("tap TutorialClick.OnClick");
+            Host.Wait(12);
+        }
+        Assert.Equal(60, TutorialHC.CurrentStep);
+        Run("tap TutorialHC.CloseTusLevel1");
+        Assert.Equal("OK", PlayerPrefs.GetString("TutorialHC"));
         Assert.Empty(Errors);
     }
 
     [Fact]
     public void TheFirstUpgradeIsFreeAndTheTutorialIsNotShownAgain()
     {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", 5);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
-        Host.Start();
-        Host.Wait(5);
+        StartAtMap(5);
         var tutorial = Show<TutorialMap>("UIMapHandle.tutorialMap");
         Assert.True(tutorial.ObjTutorial[6].gameObject.activeInHierarchy);
         Run("tap TutorialMap.UpgradeClick");

@@ -9,13 +9,9 @@ public class UpgradeTests : GameTest
 {
     void OpenBurgerUpgradesOnTheMap(int coins)
     {
-        PlayerPrefs.SetInt("FirstInteraction", 1);
-        PlayerPrefs.SetInt("Levels", 1);
-        PlayerPrefs.SetString("ThanksVersion", Application.version);
         PlayerPrefs.SetString("TutorialHC", "OK");
         PlayerPrefs.SetInt("PlayerCoins", coins);
-        Host.Start();
-        Host.Wait(5);
+        StartAtMap();
         Run("tap UIMapHandle.onShowUpgradeBurger");
         Host.Wait(1);
     }
