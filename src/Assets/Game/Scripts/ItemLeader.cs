@@ -1,17 +1,8 @@
 using UnityEngine;
-using UnityEngine.UI;
 
-public class ItemLeader : MonoBehaviour
+// A leaderboard row: the FriendsItem entry, with its rank and picture set too.
+public class ItemLeader : FriendsItem
 {
-    [HideInInspector]
-    public string fId;
-    [HideInInspector]
-    public string picUrl;
-    public Text txtName;
-    public Text txtScore;
-    public Text txtRank;
-    public Image imgPic;
-
     public void AssignValues(string name, string score, string rank, Sprite avata = null)
     {
         txtName.text = name;
