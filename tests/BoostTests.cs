@@ -1,7 +1,6 @@
 // J8 and J11: a boost is bought, chosen before a level and used in it; out of time in a level, more is bought with gems
 // (or, short of gems, the shop opens); hearts: the last one spent, a level is refused until the timer gives one back.
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -39,20 +38,16 @@ public class BoostTests : GameTest
         Assert.Empty(Errors);
     }
 
-    // Burger level 1 played against the clock (its five customers become five seconds), with no +30 s boost left.
+    // Burger level 2, played against the clock (its tutorial seen), with no +30 s boost left: its minute runs out.
     void RunOutOfTime(int gems)
     {
-        using (var db = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Host.DataPath, GameConstan.dataName) + ";Pooling=False"))
-        {
-            db.Open();
-            var update = db.CreateCommand();
-            update.CommandText = "update GamePlay1 set TYPE_LEVEL = 2 where LEVELS = 1";
-            update.ExecuteNonQuery();
-        }
+        PlayerPrefs.SetInt("TutorialHC", 1);
+        PlayerPrefs.SetString("Tutorial2", "OK");
         PlayerPrefs.SetInt("Booster30s", 0);
         PlayerPrefs.SetInt("PlayerGems1", gems);
-        StartAtLevel1();
-        Host.Wait(10);
+        StartAtMap(2);
+        PlayLevel(2);
+        Host.Wait(70);
         Assert.Equal(3, Scene);
         Assert.Equal("0:00", Show<Text>("TopBar.txtCUS_NUM").text);
         Assert.Equal("Want 30 more seconds?", Show<Text>("NeedBuyTimes.txtContent").text);

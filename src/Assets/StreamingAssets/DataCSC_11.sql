@@ -123,6 +123,8 @@ CREATE TABLE cu AS
 INSERT INTO Cus_Order1 SELECT lvl, cus, 1, CASE WHEN D = 1 THEN 2 ELSE 0 END, 0, 0, 1 FROM cu WHERE R = 1;
 INSERT INTO Cus_Order2 SELECT lvl, cus, 2, D, 0, 0, 1 FROM cu WHERE R = 2;
 INSERT INTO Cus_Order3 SELECT lvl, cus, 2, D, 0, 0, 1 FROM cu WHERE R = 3;
+-- Burger level 2 is played against the clock (type 2: CUS_NUM is its seconds; its customers' orders come round again).
+UPDATE GamePlay1 SET TYPE_LEVEL = 2, CUS_NUM = 60 WHERE LEVELS = 2;
 -- The first level's tutorial serves its second customer a coffee.
 UPDATE Cus_Order1 SET ID_FOOD1 = 2 WHERE ID_Level = 1 AND ID_Cus = 2;
 DROP TABLE cu;
