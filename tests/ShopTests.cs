@@ -56,4 +56,20 @@ public class ShopTests : GameTest
         Assert.False(PlayerPrefs.HasKey("NoAds"));
         Assert.Empty(Errors);
     }
+
+    // Only here does billing answer paid: the game's own ProcessPurchase grants the pack's gems (its offer count, the offer being on).
+    [Fact]
+    public void APaidGemPackGrantsItsGems()
+    {
+        StartAtMap();
+        Run("tap TopBarMap.BuyGems");
+        Host.Wait(1);
+        UnityEngine.Purchasing.StoreTestHooks.AnswerPaidForTests = true;
+        try { Run("tap IAPItem.ButtonClick"); }
+        finally { UnityEngine.Purchasing.StoreTestHooks.AnswerPaidForTests = false; }
+        Host.Wait(1);
+        Assert.True(ShopController.isOffer);
+        Assert.Equal(GameSetting.GemsPack1Sales, GameConstan.GetGem());
+        Assert.Empty(Errors);
+    }
 }
