@@ -14,8 +14,6 @@ namespace GamePlayer
 
         static partial void AddFacebook(int scene)
         {
-            // VelnefenFile saves with BinaryFormatter, which Unity's runtime allows and .NET only behind this switch.
-            AppContext.SetSwitch("System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization", true);
             if (scene < 2) return;
             var roots = GameHost.Roots();
             var screen = roots.SelectMany(r => r.GetComponentsInChildren<LevelScreen>(true)).FirstOrDefault();

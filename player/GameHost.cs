@@ -25,6 +25,8 @@ namespace GamePlayer
             SqliteSetup.EnsureDatabase(Path.Combine(DataPath, GameConstan.dataName), Path.Combine(AppContext.BaseDirectory, "DataCSC_11.sql"));
             EngineHost.SceneBuilder = Scenes.Build;
             EngineHost.ResourceLoader = Scenes.LoadPrefab;
+            // VelnefenFile saves with BinaryFormatter, which Unity's runtime allows and .NET only behind this switch.
+            AppContext.SetSwitch("System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization", true);
         }
 
         public void Start()
