@@ -13,7 +13,7 @@ namespace GamePlayer
         static partial void AddBonus(int scene)
         {
             if (scene == 2) BonusMap();
-            var win = scene >= 3 ? GameHost.Roots().Select(r => r.GetComponentInChildren<GameWin>(true)).FirstOrDefault(w => w) : null;
+            var win = scene >= 3 ? Built<GameWin>() : null;
             if (!win) return;
 
             // A won level's reward buttons bounce; its reward boxes (three stars, the level's gems, a watched video) each draw a reward.

@@ -12,9 +12,8 @@ namespace GamePlayer
     {
         static partial void AddBoosts(int scene)
         {
-            var roots = GameHost.Roots();
-            var shop = roots.SelectMany(r => r.GetComponentsInChildren<ShopController>(true)).FirstOrDefault();
-            var buy = roots.SelectMany(r => r.GetComponentsInChildren<BuyBosster>(true)).FirstOrDefault();
+            var shop = Built<ShopController>();
+            var buy = Built<BuyBosster>();
             if (shop && buy)
             {
                 var tab = buy.gameObject;
@@ -29,7 +28,7 @@ namespace GamePlayer
                 buy.PopupMoney.SetActive(false);
             }
 
-            var ui = roots.SelectMany(r => r.GetComponentsInChildren<UIGamePlayHandle>(true)).FirstOrDefault();
+            var ui = Built<UIGamePlayHandle>();
             if (!ui) return;
             var bar = Wire.Add<BoostGameplay>(ui.gameObject, "BoostGameplay");
             var items = BoostItems(bar.gameObject, "Boost", 3, go => go.AddComponent<Image>());
@@ -44,7 +43,7 @@ namespace GamePlayer
             bar.popupInfoBoost.SetActive(false);
 
             // The pans' no-fire marks show once the boost chosen before the level is used.
-            var food = roots.SelectMany(r => r.GetComponentsInChildren<ManageFood>(true)).FirstOrDefault();
+            var food = Built<ManageFood>();
             if (food) foreach (var mark in new[] { food.imgNofireBurger, food.imgNofireHotdog }) mark.gameObject.SetActive(false);
         }
 

@@ -15,8 +15,7 @@ namespace GamePlayer
         static partial void AddFacebook(int scene)
         {
             if (scene < 2) return;
-            var roots = GameHost.Roots();
-            var screen = roots.SelectMany(r => r.GetComponentsInChildren<LevelScreen>(true)).FirstOrDefault();
+            var screen = Built<LevelScreen>();
 
             // The scores' scripts: those the level screen's LocalScores brought, the rest added beside them.
             var fb = screen && screen._localScore ? screen._localScore.gameObject : Wire.Child(null, "Facebook");
@@ -37,8 +36,8 @@ namespace GamePlayer
 
             // The map: the sign-in button (the leaderboard's title and the like button show once signed in) and the
             // level screen's leaderboard list, where the player's own row and the friends' ranked rows go.
-            var map = roots.SelectMany(r => r.GetComponentsInChildren<UIMapHandle>(true)).First();
-            var levels = roots.SelectMany(r => r.GetComponentsInChildren<ManageLevel>(true)).First();
+            var map = Built<UIMapHandle>();
+            var levels = Built<ManageLevel>();
             var list = Wire.Get<Transform>(screen, "LstItems");
             screen._localScore = levels._localScore = fb.GetComponentInChildren<LocalScores>(true);
             var manager = levels._fbManage;

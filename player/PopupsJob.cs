@@ -1,6 +1,5 @@
 // J21: the small popups, completed where the map's builder made them: the more-games popup (one AppItem a game)
 // and the random food of a level on the level screen; and the no-internet warning that the update popup loads.
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,13 +10,13 @@ namespace GamePlayer
         static partial void AddPopups(int scene)
         {
             if (scene != 2) return;
-            var top = Popups.Find<TopBarMap>();
+            var top = Built<TopBarMap>();
             var more = top.ObjMoregame.AddComponent<MorgameManage>();
             top.ObjMoregame.AddComponent<UIMoreGameHandle>();
             more.MorgameItem = (GameObject)Resources.Load("Popups/AppItem");
             Wire.Fill(top.ObjMoregame);
 
-            var screen = Popups.Find<LevelScreen>().gameObject;
+            var screen = Built<LevelScreen>().gameObject;
             var food = Wire.Add<UIRandomFoodHandle>(screen, "RandomFood");
             food.spriteFoodBurger = Wire.Assets<Sprite>(9);
             food.spriteFoodCompleteBurger = Wire.Assets<Sprite>(6);
@@ -37,12 +36,5 @@ namespace GamePlayer
             "Prefabs/UI/UINoInternetWarning" => MapPopup<UINoInternetHandle>(path),
             _ => null
         };
-    }
-
-    // What the settings and popups jobs look up in a scene just built (its objects may still be inactive).
-    static class Popups
-    {
-        public static T Find<T>() where T : Component =>
-            GameHost.Roots().Select(r => r.GetComponentInChildren<T>(true)).FirstOrDefault(c => c);
     }
 }

@@ -1,5 +1,6 @@
 // The scenes' contents, as the game's scene files hold them: one builder a scene index (GameConstan ids).
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -27,6 +28,11 @@ namespace GamePlayer
             AddTutorial(index);
             AddPopups(index);
         }
+
+        // What a scene just built holds (its objects may still be inactive): every component of a type, or the first.
+        static T[] AllBuilt<T>() where T : Component => GameHost.Roots().SelectMany(r => r.GetComponentsInChildren<T>(true)).ToArray();
+
+        static T Built<T>() where T : Component => AllBuilt<T>().FirstOrDefault();
 
         // What each job adds to the scenes it runs in (one file a job).
         static partial void AddUpgrades(int scene);

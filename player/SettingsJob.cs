@@ -10,8 +10,8 @@ namespace GamePlayer
         static partial void AddSettings(int scene)
         {
             if (scene != 2) return;
-            var map = Popups.Find<UIMapHandle>();
-            var setting = Popups.Find<SettingControler>();
+            var map = Built<UIMapHandle>();
+            var setting = Built<SettingControler>();
             setting.fb = Wire.Assets<Sprite>(2);
             setting.btnLike.AddComponent<Image>();
             setting.btnLike.AddComponent<Button>();

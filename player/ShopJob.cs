@@ -1,6 +1,5 @@
 // J9 and J10: the shop (coin, gem and boost tabs), its packs, the special offer and the starter pack, completed
 // where the map's and the levels' builders made them: the pack lists the scripts index, buy buttons, tab images.
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,8 +9,7 @@ namespace GamePlayer
     {
         static partial void AddShop(int scene)
         {
-            var roots = GameHost.Roots();
-            var shop = roots.SelectMany(r => r.GetComponentsInChildren<ShopController>(true)).FirstOrDefault();
+            var shop = Built<ShopController>();
             if (!shop) return;
 
             // Each tab holds its pack list; the tab buttons show their (de)selected sprite.
@@ -28,7 +26,7 @@ namespace GamePlayer
             for (int i = 0; i < 6; i++) Wire.Add<IAPItem>(gems.gameObject, "BuyGems" + i).iapType = IAPType.IAP_10_GEMS + i;
 
             // The starter pack: its buy button and its price panel with the store's loading bar.
-            var pack = roots.SelectMany(r => r.GetComponentsInChildren<IAPManagerStarterPack>(true)).First();
+            var pack = Built<IAPManagerStarterPack>();
             Wire.Add<IAPItem>(pack.gameObject, "BtnBuy").iapType = IAPType.IAP_STARTERPARK;
             var info = Wire.Add<IAPInfo>(pack.gameObject, "Info");
             info.loadingObject = Wire.Add<LoadingIAP>(info.gameObject, "LoadingIAP").gameObject;
@@ -36,7 +34,7 @@ namespace GamePlayer
             info.loadingObject.SetActive(false);
 
             // The reward popups show only after a paid purchase.
-            var offer = roots.SelectMany(r => r.GetComponentsInChildren<UISpecialOfferHandle>(true)).First();
+            var offer = Built<UISpecialOfferHandle>();
             foreach (var script in new MonoBehaviour[] { shop, offer })
                 foreach (var name in new[] { "PopupRewardIAP", "groupCoin", "groupGem", "btnOK" })
                     Wire.Get<GameObject>(script, name).SetActive(false);

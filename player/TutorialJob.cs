@@ -23,9 +23,6 @@ namespace GamePlayer
             }
         }
 
-        static T Built<T>() where T : Component =>
-            GameHost.Roots().Select(r => r.GetComponentInChildren<T>(true)).FirstOrDefault(c => c);
-
         // The tutorial (inactive until a level starts it): one object a step, SetStep shows one, with the hand and the
         // button over the step's target: mostly the TypeClick of its number (3 the meat, 4 the pan, 5 the bun, 6 the bar);
         // the first level's seated customer: 56 the coffee machine, 23 the payment; 22 the welcome; 60 the end (closes it).

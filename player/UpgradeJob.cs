@@ -1,7 +1,6 @@
 // J7: the kitchen upgrade popups (burger, seafood, steakhouse) that the map's and the levels' builders made, completed:
 // their items (an id each, three step marks; the machines on the kitchen tab, the ingredients on the other) and their tab buttons' images.
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,19 +10,19 @@ namespace GamePlayer
     {
         static partial void AddUpgrades(int scene)
         {
-            foreach (var ui in Upgrades<UIUpgradeHandle>())
+            foreach (var ui in AllBuilt<UIUpgradeHandle>())
             {
                 // The fill's item is the coffee machine, the first of the list (the tutorial upgrades it).
                 ui.LstItemHandle = UpgradeItems(ui.gameObject, 13, ui.itemMachineCoffee, (item, id) => { item.id = id; item.imgProgress = Marks(item); });
                 ui.itemMachineCoffee = ui.LstItemHandle[0];
                 Closed(ui.uiRewardHandle, ui);
             }
-            foreach (var ui in Upgrades<UIUpgradeSeafood>())
+            foreach (var ui in AllBuilt<UIUpgradeSeafood>())
             {
                 ui.LstItemHandle = UpgradeItems<ItemSeafoodHandle>(ui.gameObject, 11, null, (item, id) => { item.id = id; item.imgProgress = Marks(item); });
                 Closed(ui.uiRewardHandle, ui);
             }
-            foreach (var ui in Upgrades<UIUpgradeSteakHouse>())
+            foreach (var ui in AllBuilt<UIUpgradeSteakHouse>())
             {
                 ui.LstItemHandle = UpgradeItems<ItemSteakHouse>(ui.gameObject, 13, null, (item, id) => { item.id = id; item.imgProgress = Marks(item); });
                 Closed(ui.uiRewardHandle, ui);
@@ -37,8 +36,6 @@ namespace GamePlayer
             foreach (var part in new[] { "PopupRewardIAP", "groupCoin", "groupGem", "btnOK" }) reward.transform.Find(part).gameObject.SetActive(false);
             reward.gameObject.SetActive(false);
         }
-
-        static T[] Upgrades<T>() where T : Component => GameHost.Roots().SelectMany(r => r.GetComponentsInChildren<T>(true)).ToArray();
 
         // The items with ids 1..count (first: one the popup already has), filled and put on their tab (ids 1-4, the machines, on the kitchen's).
         static T[] UpgradeItems<T>(GameObject ui, int count, T first, Action<T, int> set) where T : Component
