@@ -12,7 +12,7 @@ public class BoostTests : GameTest
     {
         PlayerPrefs.SetInt("PlayerGems1", 20);
         PlayerPrefs.SetInt("TutorialHC", 1);
-        StartAtMap(3);   // level 3 opens the no-fire boost: its screen gives the first three
+        StartAtMap(5);   // levels 3 and 5 open the no-fire boost and the Cook Doubler: level 5's screen gives three of each
         Run("tap LevelScreen.Closed");
         Run("tap TopBarMap.BuyBosster");
         Host.Wait(1);
@@ -22,15 +22,19 @@ public class BoostTests : GameTest
 
         Run("tap ShopController.Close");
         Host.Wait(1);
-        Run("tap DragSelectLevel@Level3.ClickButton");
+        Run("tap DragSelectLevel@Level5.ClickButton");
         Host.Wait(1);
         Run("tap LevelScreen.UsingBosster1");
+        Run("tap LevelScreen.UsingBosster2");
         Assert.Equal("5", Show<Text[]>("LevelScreen.txtNumBosster")[0].text);
         Run("tap LevelScreen.ClickButton");
         Host.Wait(6);
         Assert.Equal(3, Scene);
         Assert.Equal(5, PlayerPrefs.GetInt("BossterNofire"));
         Assert.True(ManageFood.Instance.imgNofireBurger.gameObject.activeSelf);   // the pans won't burn
+        Run("tap ProductObject@DISKMEAT.StartMoveCharacter 3");
+        Host.Wait(2);
+        Assert.True(Show<bool>("ClockManage.isComplete"));   // the patty is cooked as it is put on the pan
 
         Run("tap BoostGameplay.UsingBoost3");   // fast cooking, from the level's boost bar
         Assert.Equal(2, GameSupport.GameData.boostFastCook);

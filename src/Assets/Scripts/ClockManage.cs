@@ -182,6 +182,10 @@ public class ClockManage : MonoBehaviour
             case 10: TimeCook = Common.TimeCookVotka; timeBurnt = 0f; break;
             case 11: TimeCook = Common.TimeCookSoupSH; timeBurnt = 0f; break;
         }
+        if (GameSetting.isNoTimer)
+        {
+            TimeCook = 0f;
+        }
     }
 
     public void GetFood()
