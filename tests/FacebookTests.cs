@@ -37,6 +37,28 @@ public class FacebookTests : GameTest
         Host.Wait(3);
         Assert.Equal(new[] { "1 Cleo 200", "2 Anna 150", "3 Ben 90", "4 Local " + score },
             Rows<ItemLeader>(r => r.txtRank.text + " " + r.txtName.text.Split(' ')[0] + " " + r.txtScore.text));
+
+        // Level 2's score is posted too; on a later start both levels' leaderboards hold the player.
+        Run("tap LevelScreen.Closed");
+        Host.Wait(1);
+        PlayLevel(2);
+        Host.Wait(5);
+        Run("tap GamePlay.TestButton 1");
+        Host.Wait(5);
+        Run("tap GameWin.PostScore");
+        Host.Wait(1);
+        new GamePlayer.GameHost(Host.DataPath).Start();
+        Host.Wait(6);
+        foreach (int level in new[] { 1, 2 })
+        {
+            Run("tap DragSelectLevel@Level" + level + ".ClickButton");
+            Run("tap FacebookSettingsEditor.getMeInfo");
+            Host.Wait(3);
+            Assert.Contains("Local Player " + PlayerPrefs.GetInt("HightScore_Level" + level), Rows<ItemLeader>(r => r.txtName.text + " " + r.txtScore.text));
+            Run("tap LevelScreen.Closed");
+            Host.Wait(1);
+        }
+        Assert.Empty(Errors);
     }
 
     [Fact]

@@ -15,6 +15,14 @@ public class LocalScores : MonoBehaviour
 
     public void localScoresbutton()
     {
+        localScoresLevel();
+        leaderbAction = "post";
+        ogscores.OGScoresRead();
+    }
+
+    // This level's best into the list: also into the server's scores, once OGScores.ogMeScores has read them into it.
+    public void localScoresLevel()
+    {
         string level = "level" + GameSetting.Num_Levels;
         int score = PlayerPrefs.GetInt("HightScore_Level" + GameSetting.Num_Levels, 0);
         int star = PlayerPrefs.GetInt("numberStar" + GameSetting.Num_Levels, 0);
@@ -33,9 +41,6 @@ public class LocalScores : MonoBehaviour
             localScoresList[index + 2] = star;
             localScoresList[index + 3] = timePlay;
         }
-        ogscores.scoresToPost = true;
-        leaderbAction = "post";
-        ogscores.OGScoresRead();
     }
 
     public void localScoresbuttonGet()

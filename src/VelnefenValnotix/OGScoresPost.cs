@@ -28,6 +28,7 @@ public class OGScoresPost : MonoBehaviour
 
     public void postScores()
     {
+        ogscores.localsScpt.localScoresLevel();
         postTo(ogscores.ogscoresId, ogscores.localsScpt.localScoresList);
     }
 
