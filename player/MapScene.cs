@@ -75,11 +75,20 @@ namespace GamePlayer
         {
             "prefabLevel" => Wire.Child(null, "prefabLevel"),
             "Map/UIRestaurantInfo" => MapPopup<UIRestaurantInfo>(path),
-            "Map/UIComingSoon" => MapPopup<UIComingSoonHandle>(path),
+            "Map/UIComingSoon" => ComingSoon(MapPopup<UIComingSoonHandle>(path).GetComponent<UIComingSoonHandle>()),
             "Map/UINoInternet" => MapPopup<UINoInternetHandle>(path),
             "Prefab/Congratulation" => MapPopup<UICongratulationHandle>(path),
             _ => null
         };
+
+        // The coming-soon popup: its email field shows what is typed in txtEmail; the reward parts wait for a subscription.
+        static GameObject ComingSoon(UIComingSoonHandle popup)
+        {
+            popup.inputField.textComponent = popup.txtEmail;
+            popup.txtEmail.transform.SetParent(popup.inputField.transform, false);
+            foreach (var part in new[] { "boxGroup", "groupCoin", "groupGem", "btnOK" }) Wire.Get<GameObject>(popup, part).SetActive(false);
+            return popup.gameObject;
+        }
 
         static GameObject MapPopup<T>(string path) where T : Component
         {

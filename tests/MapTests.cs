@@ -1,5 +1,6 @@
 // J2: the map shows the levels open up to the player's with their stars; a level opens its screen with the goal
-// from the database; Play loads the restaurant; a locked level does not open, a coming-soon restaurant shows its popup.
+// from the database; Play loads the restaurant; a locked level does not open, a coming-soon restaurant shows its popup,
+// where an email subscribes for gems.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,6 +50,17 @@ public class MapTests : GameTest
         Assert.NotNull(Object.FindObjectOfType<UIComingSoonHandle>());
         Assert.Equal(1f, Object.FindObjectOfType<ScrollRect>().horizontalNormalizedPosition);
         Assert.Equal(2, Scene);
+
+        // Subscribe, the terms ticked: with no email its mark shows; with one, +5 gems, once.
+        int gems = GameConstan.GetGem();
+        Run("tap UIComingSoonHandle.toggleAccept");
+        Run("tap UIComingSoonHandle.btnSubcribe");
+        Assert.True(Show<bool>("UIComingSoonHandle.imgCheck.gameObject.activeSelf"));
+        Run("tap InputField.set_text me@example.com");
+        Run("tap UIComingSoonHandle.btnSubcribe");
+        Run("tap UIComingSoonHandle.btnSubcribe");
+        Assert.Equal(gems + 5, GameConstan.GetGem());
+        Assert.True(GameSupport.GameData.isSubscriber);
         Assert.Empty(Errors);
     }
 }
