@@ -38,6 +38,7 @@ namespace GamePlayer
             Wire.Set(bar, "LstCheck", checks);
             Wire.Set(bar, "LstPlus", items.Select(item => Wire.Add<Image>(item.gameObject, "Plus")).ToArray());
             bar.popupInfoBoost = Wire.Add<UIBoostInfo>(ui.gameObject, "UIBoostInfo").gameObject;
+            bar.popupInfoBoost.GetComponent<UIBoostInfo>().prefabNoInternetConnect = ui.prefabNoInternet;
             Wire.Fill(bar.gameObject, bar.popupInfoBoost);
             foreach (var check in checks) check.gameObject.SetActive(false);
             bar.popupInfoBoost.SetActive(false);

@@ -68,7 +68,9 @@ namespace GamePlayer
         {
             var (type, path) = Split(target);
             string name = path.Last();
-            if (path.Length > 1) throw new Exception("tap takes Type.Method: " + target);
+            // `tap Type.member[.member...].Method`: the method of the object at that path, as `show` walks it.
+            object owner = path.Length > 1 ? Show(target.Substring(0, target.LastIndexOf('.'))) ?? throw new Exception("null before " + name + " in " + target) : null;
+            if (owner != null) type = owner.GetType();
             var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
                 .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
             if (method == null && args.Length == 0)
@@ -80,7 +82,7 @@ namespace GamePlayer
                 return "";
             }
             if (method == null) throw new Exception("no method " + target + " with " + args.Length + " arguments");
-            object self = method.IsStatic ? null : Active(type, target);
+            object self = method.IsStatic ? null : owner ?? Active(type, target);
             var pars = method.GetParameters();
             object result = method.Invoke(self, args.Select((a, i) => Convert(a, pars[i].ParameterType)).ToArray());
             return method.ReturnType == typeof(void) ? "" : Format(result);
@@ -94,6 +96,8 @@ namespace GamePlayer
             for (int i = 0; i < path.Length; i++)
             {
                 const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
+                // `.N` after a list: its item N, from 0 (`GameSetting.LstCustomerCreate.1`: the second customer come).
+                if (value is IList list && int.TryParse(path[i], out int n)) { value = list[n]; type = value?.GetType() ?? type; continue; }
                 MemberInfo member = (MemberInfo)type.GetField(path[i], all) ?? type.GetProperty(path[i], all) ?? throw new Exception("no member " + path[i] + " in " + target);
                 bool isStatic = member is FieldInfo f ? f.IsStatic : ((PropertyInfo)member).GetMethod.IsStatic;
                 object self = isStatic ? null : i == 0 ? Active(type, target) : value ?? throw new Exception(path[i - 1] + " is null in " + target);

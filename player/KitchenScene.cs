@@ -61,6 +61,10 @@ namespace GamePlayer
         static IEnumerable<GameObject> KitchenFill(GameObject canvas, UIGamePlayHandle ui)
         {
             Wire.Fill(canvas);
+            // Offline, each popup's warning is the no-internet popup that the map's own field gets.
+            ui.prefabNoInternet = ui.gameWin.prefabNoInternetConnect = ui.gameLost.prefabNoInternetConnect = ui.needBuyCus.prefabNoInternetConnect =
+                ui.needBuyTimes.prefabNoInternetConnect = ui.uiChanceHandle.prefabNoInternetConnect = ui.shopController.prefabNoInternetConnect =
+                ui.shopController.iapCoins.prefabNoInternetConnect = (GameObject)Resources.Load("Map/UINoInternet");
             // Customers are only spawned: the fields that point at the current one start empty.
             foreach (var phantom in canvas.GetComponentsInChildren<CustomerObject>(true)) Object.DestroyImmediate(phantom.gameObject);
             return new Component[] { ui.gameWin, ui.gameLost, ui.gamePause, ui.needBuyCus, ui.needBuyTimes, ui.uiChanceHandle, ui.popupPause1, ui.popupPause2,

@@ -53,6 +53,8 @@ namespace GamePlayer
                 .Select(t => Wire.Add(canvas, t.Name, t).gameObject).ToList();
             Wire.Fill(canvas);
             control.starterpark = map.iapStarterPack.gameObject;
+            top.PopupHeart.GetComponent<PopupHeart>().prefabNoInternetConnect = map.shopController.prefabNoInternetConnect =
+                map.shopController.iapCoins.prefabNoInternetConnect = map.prefabNoInternetConnect;
             map.tutorialMap.ObjTutorial = Wire.Many(23, i => Wire.Add<RectTransform>(map.tutorialMap.gameObject, "Step" + i));
             popups.AddRange(new[] { map.loading.gameObject, screen.gameObject, top.PopupHeart, control.popupWatchAds, top.ObjMoregame,
                 top.popupVideo, top.popupVideoFree, top.DelayTimePopup, map.loading.barLoading });

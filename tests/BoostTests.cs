@@ -105,6 +105,8 @@ public class BoostTests : GameTest
         Assert.True(Show<GameObject>("TopBarMap.PopupHeart").activeSelf);
         Assert.True(Show<Button>("TopBarMap.btnBuy").gameObject.activeSelf);        // for gems
         Assert.True(Show<Button>("TopBarMap.btnWatchAds").gameObject.activeSelf);   // or a video
+        RunOffline("tap PopupHeart.WatchAdsHeart");   // offline, the video shows the no-internet popup
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<UINoInternetHandle>());
 
         PlayerPrefs.SetString("TimeHeartBar", DateTime.Now.AddMinutes(-31).ToString());   // half an hour away
         EngineHost.Pause(true);

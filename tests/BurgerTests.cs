@@ -1,36 +1,34 @@
 // J3 and J6: the burger kitchen is played, won or lost, and paused.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class BurgerTests : GameTest
 {
-    // The chef grills a patty, takes a bun and the cooked patty, and brings the burger to the customer at the bar.
-    void ServeABurger()
+    [Fact]
+    public void ServedCustomersPayAndTheGoalWinsTheLevel()
     {
+        PlayerPrefs.SetInt("TusReward", 1);
+        StartAtLevel1();
+        Host.Wait(12);
+        // Two customers wait at the bars, for a burger and a soda: each is served by picking it, the second first.
+        Assert.Equal(new[] { 0 }, Show<List<int>>("GameSetting.LstCustomerCreate.0.ProductID"));
+        Assert.Equal(new[] { 1 }, Show<List<int>>("GameSetting.LstCustomerCreate.1.ProductID"));
+        Run("tap ProductObject@SODA.StartMoveCharacter 0");
+        Host.Wait(3);
+        Run("tap GameSetting.LstCustomerCreate.1.StatusObj.SelectStatus");
+        Host.Wait(5);
+        Assert.Equal(9, GameSetting.Current_Coins);
+        Assert.Equal(new[] { 0 }, Show<List<int>>("GameSetting.LstCustomerCreate.0.ProductID"));
+        // The chef grills a patty, takes a bun and the cooked patty, and brings the burger to the first customer.
         Run("tap ProductObject@DISKMEAT.StartMoveCharacter 3");
         Host.Wait(8);
         Run("tap ProductObject@BUNBURGER.StartMoveCharacter 3");
         Host.Wait(2);
         Run("tap ProductObject@PANBURGER.StartMoveCharacter 3");
         Host.Wait(2);
-        Run("tap StatusObject.SelectStatus");
-        Host.Wait(5);
-    }
-
-    [Fact]
-    public void ServedCustomersPayAndTheGoalWinsTheLevel()
-    {
-        PlayerPrefs.SetInt("TusReward", 1);
-        StartAtLevel1();
-        Host.Wait(7);
-        Assert.Equal(new[] { 0 }, Show<System.Collections.Generic.List<int>>("CustomerObject.ProductID"));
-        ServeABurger();
-        Assert.Equal(15, GameSetting.Current_Coins);
-        Host.Wait(3);
-        Run("tap ProductObject@SODA.StartMoveCharacter 0");
-        Host.Wait(3);
-        Run("tap StatusObject.SelectStatus");
+        Run("tap GameSetting.LstCustomerCreate.0.StatusObj.SelectStatus");
         Host.Wait(5);
         Assert.Equal(21, GameSetting.Current_Coins);
         Assert.Equal("21/15", Show<UnityEngine.UI.Text>("TopBar.txtCoins").text);
@@ -44,6 +42,8 @@ public class BurgerTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
         Assert.Equal(2, PlayerPrefs.GetInt("numberStar1"));
         Assert.Equal(GameSetting.Current_Coins, PlayerPrefs.GetInt("HightScore_Level1"));
+        RunOffline("tap GameWin.WatchVideo");   // the won level's video: offline, the no-internet popup
+        Assert.NotNull(Object.FindObjectOfType<UINoInternetHandle>());
         Assert.Empty(Errors);
     }
 

@@ -28,6 +28,14 @@ public abstract class GameTest : IDisposable
 
     protected T Show<T>(string target) => (T)Host.Show(target);
 
+    // A command run with no internet (GAME_OFFLINE=1), then back online.
+    protected string RunOffline(string command)
+    {
+        Environment.SetEnvironmentVariable("GAME_OFFLINE", "1");
+        try { return Run(command); }
+        finally { Environment.SetEnvironmentVariable("GAME_OFFLINE", null); }
+    }
+
     // A later start past the terms, with `levels` reached: the game opens the map (set a class's own keys before).
     protected void StartAtMap(int levels = 1)
     {

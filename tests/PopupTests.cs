@@ -39,9 +39,7 @@ public class PopupTests : GameTest
         Assert.Null(UnityEngine.Object.FindObjectOfType<ThanksUpdate>());
         Run("tap CheckNewVersion.OnClick");
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.belronex.CookingStarChef", Log);
-        Environment.SetEnvironmentVariable("GAME_OFFLINE", "1");
-        try { Run("tap CheckNewVersion.OnClick"); }
-        finally { Environment.SetEnvironmentVariable("GAME_OFFLINE", null); }
+        RunOffline("tap CheckNewVersion.OnClick");
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<UINoInternetHandle>());
         Run("tap CheckNewVersion.ClickLater");
         Host.Wait(5);

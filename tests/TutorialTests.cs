@@ -18,9 +18,6 @@ public class TutorialTests : GameTest
         StartAtMap(level);
     }
 
-    // A chef of the Decorate popup.
-    ModelCharacter Chef(int id) => Object.FindObjectsOfType<CharacterBurger>().Single(c => c.modelCharacter.id == id).modelCharacter;
-
     [Fact]
     public void ANewPlayerIsLedStepByStepThroughTheFirstLevel()
     {
@@ -92,14 +89,14 @@ public class TutorialTests : GameTest
         StartOnTheMap(5);
         Run("tap UIMapHandle.OnShowDecorate");
         Host.Wait(1);
-        Chef(15).btnBuy.OnPointerClick(null);
+        Assert.Equal("", Run("tap CharacterBurger@Chef15.modelCharacter.btnBuy"));   // short of gems
         Assert.False(PlayerPrefs.HasKey("IS_BOUGHT_CHARACTER_BURGER15"));
-        Chef(14).btnBuy.OnPointerClick(null);
+        Run("tap CharacterBurger@Chef14.modelCharacter.btnBuy");
         Assert.Equal(10, GameConstan.GetGem());
-        Assert.Equal("Use", Chef(14).txtBuy.text);
-        Chef(14).btnBuy.OnPointerClick(null);
+        Assert.Equal("Use", Show<Text>("CharacterBurger@Chef14.modelCharacter.txtBuy").text);
+        Run("tap CharacterBurger@Chef14.modelCharacter.btnBuy");
         Assert.Equal(14, PlayerPrefs.GetInt("USE_CHARACTER_BURGER"));
-        Assert.True(Chef(14).imgUse.gameObject.activeSelf);
+        Assert.True(Show<bool>("CharacterBurger@Chef14.modelCharacter.imgUse.gameObject.activeSelf"));
 
         Run("tap DragSelectLevel@Level5.ClickButton");
         Run("tap LevelScreen.ClickButton");
