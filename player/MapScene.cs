@@ -53,6 +53,8 @@ namespace GamePlayer
                 .Select(t => Wire.Add(canvas, t.Name, t).gameObject).ToList();
             Wire.Fill(canvas);
             control.starterpark = map.iapStarterPack.gameObject;
+            top.PopupHeart.GetComponent<PopupHeart>().prefabNoInternetConnect = map.shopController.prefabNoInternetConnect =
+                map.shopController.iapCoins.prefabNoInternetConnect = map.prefabNoInternetConnect;
             map.tutorialMap.ObjTutorial = Wire.Many(23, i => Wire.Add<RectTransform>(map.tutorialMap.gameObject, "Step" + i));
             popups.AddRange(new[] { map.loading.gameObject, screen.gameObject, top.PopupHeart, control.popupWatchAds, top.ObjMoregame,
                 top.popupVideo, top.popupVideoFree, top.DelayTimePopup, map.loading.barLoading });
@@ -75,11 +77,20 @@ namespace GamePlayer
         {
             "prefabLevel" => Wire.Child(null, "prefabLevel"),
             "Map/UIRestaurantInfo" => MapPopup<UIRestaurantInfo>(path),
-            "Map/UIComingSoon" => MapPopup<UIComingSoonHandle>(path),
+            "Map/UIComingSoon" => ComingSoon(MapPopup<UIComingSoonHandle>(path).GetComponent<UIComingSoonHandle>()),
             "Map/UINoInternet" => MapPopup<UINoInternetHandle>(path),
             "Prefab/Congratulation" => MapPopup<UICongratulationHandle>(path),
             _ => null
         };
+
+        // The coming-soon popup: its email field shows what is typed in txtEmail; the reward parts wait for a subscription.
+        static GameObject ComingSoon(UIComingSoonHandle popup)
+        {
+            popup.inputField.textComponent = popup.txtEmail;
+            popup.txtEmail.transform.SetParent(popup.inputField.transform, false);
+            foreach (var part in new[] { "boxGroup", "groupCoin", "groupGem", "btnOK" }) Wire.Get<GameObject>(popup, part).SetActive(false);
+            return popup.gameObject;
+        }
 
         static GameObject MapPopup<T>(string path) where T : Component
         {
