@@ -54,6 +54,7 @@ namespace GamePlayer
                     case "wait": Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); return "";
                     case "tap": return Tap(words[1], words.Skip(2).ToArray());
                     case "show": return words[1] + " = " + Format(Show(words[1]));
+                    case "hold": return Hold(words[1], words.Length > 2 ? float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture) : 1f);
                     default: return "error: unknown command " + words[0];
                 }
             }
@@ -86,6 +87,20 @@ namespace GamePlayer
             var pars = method.GetParameters();
             object result = method.Invoke(self, args.Select((a, i) => Convert(a, pars[i].ParameterType)).ToArray());
             return method.ReturnType == typeof(void) ? "" : Format(result);
+        }
+
+        // `hold Type.member [S]`: a finger on what that member holds (its pointer handlers, as Unity's event system calls them
+        // all), held for S seconds of frames (1 by default), then lifted.
+        public string Hold(string target, float seconds)
+        {
+            var held = Show(target);
+            var finger = ((held as GameObject) ?? (held as Component)?.gameObject ?? throw new Exception(target + " is not an object")).GetComponents<IPointerDownHandler>();
+            if (finger.Length == 0) throw new Exception(target + " can't be held");
+            var data = new PointerEventData(null);
+            foreach (var down in finger) down.OnPointerDown(data);
+            Wait(seconds);
+            foreach (var up in finger.OfType<IPointerUpHandler>()) up.OnPointerUp(data);
+            return "";
         }
 
         // `show Type.member[.member...]`: a static member, or the active component's, and on down the path.

@@ -42,6 +42,10 @@ namespace GamePlayer
             ui.gameLost._warning = ui.popupPause2 = Wire.Add<PopupPause>(canvas, "WarningHeart");
             Wire.Add<WarningManage>(canvas, "WarningManage");
             Wire.Add<UIGoalHandle>(canvas, "Goal");
+            // The recipe bar that a held order (or the dish tutorial's hold) slides out: the dish and its ingredients.
+            var recipe = Wire.Add<UIInstructionHandle>(canvas, "Instruction");
+            Wire.Set(recipe, "imgIngredient", Wire.Many(4, i => Wire.Add<Image>(recipe.gameObject, "Ingredient" + i)));
+            Wire.Set(recipe, "imgPlus", Wire.Many(3, i => Wire.Add<Image>(recipe.gameObject, "Plus" + i)));
             Wire.Add<EffectGameWin>(canvas, "EffectGameWin");
 
             var coins = Wire.Child(canvas, "CoinsEffects");
@@ -98,6 +102,28 @@ namespace GamePlayer
             game.canvas = canvas.transform;
             return popups.Concat(game.LstYummy.Select(y => y.gameObject)).Concat(Wire.Get<SelfDestroy[]>(game, "LstUpgradeEffect").Select(e => e.gameObject))
                 .Concat(new[] { game.starWin, game.you, game.win, game.LockClick, game.ObjCharacter.FullHand, game.ObjCharacter.SpeedEffect });
+        }
+
+        // A GameManage kitchen's tutorial (its item script starts it on a tutorial level): one object a step (hidden until
+        // shown), that the chef's and customers' moves advance; a new item's step (ends) holds the TutorialClick of that type,
+        // whose button (press) sends the chef for the item and ends the tutorial.
+        static TutorialHC ManageTutorial(GameObject canvas, int steps, System.Func<TutorialClick, UnityEngine.Events.UnityAction> press, params (int step, TypeClick type)[] ends)
+        {
+            var tutorial = Wire.Add<TutorialHC>(canvas, "Tutorial");
+            tutorial.Tutorial = Wire.Many(steps, i => Wire.Child(tutorial.gameObject, "Step" + i));
+            foreach (var (step, type) in ends) TutorialButton(tutorial.Tutorial[step], type, press);
+            foreach (var step in tutorial.Tutorial) step.SetActive(false);
+            return tutorial;
+        }
+
+        // A tutorial step's TutorialClick of that type, with the step's button calling press on it.
+        static TutorialClick TutorialButton(GameObject step, TypeClick type, System.Func<TutorialClick, UnityEngine.Events.UnityAction> press)
+        {
+            var click = Wire.Add<TutorialClick>(step, "Click");
+            click._typeClick = type;
+            click.gameObject.AddComponent<Image>();
+            click.gameObject.AddComponent<Button>().onClick.AddListener(press(click));
+            return click;
         }
 
         // A station's clock; idFood picks its cook and burn times.

@@ -35,26 +35,31 @@ namespace GamePlayer
             items.LstCoke = Wire.Many(3, i => Wire.Add<RectTransform>(items.gameObject, "Soup" + i));
             items.LstCoca = Wire.Many(3, i => Wire.Add<RectTransform>(items.gameObject, "Cup" + i));
             items.prefabEffectUpgrade = Resources.Load<GameObject>("Seafood/EffectUpgrade");
-            game.LstItemClick.Find(p => p.TypePos == TypeMovePos.COFFEE)._clock.FriedFood = items.LstCoca.Select(c => c.gameObject).ToArray();
-            game.LstItemClick.Find(p => p.TypePos == TypeMovePos.TRAYSOUP)._clock.FriedFood = items.LstCoke.Select(c => c.gameObject).ToArray();
+            // The first levels' tutorial (started by LoadItemSeafood); the cheese cake's (45) and the soup's (46) end by their step's click.
+            items.tutorial = ManageTutorial(canvas, 15, click => click.OnClickSeafood, (13, TypeClick.Step12), (14, TypeClick.Step13));
+            // The juice machine's clock runs from the start, filling its cups; the soup pot's, started by a tap, fills its tray's bowls.
+            var juice = game.LstItemClick.Find(p => p.TypePos == TypeMovePos.COFFEE)._clock;
+            juice.FriedFood = items.LstCoca.Select(c => c.gameObject).ToArray();
+            var soup = game.LstItemClick.Find(p => p.TypePos == TypeMovePos.TRAYSOUP)._clock = game.LstItemClick.Find(p => p.TypePos == TypeMovePos.SOUP)._clock;
+            soup.FriedFood = items.LstCoke.Select(c => c.gameObject).ToArray();
 
             var walkers = Wire.Add<ManageAI>(canvas, "ManageAI");
             walkers.LstCus = Wire.Many(2, i => Wire.Add<CusAI>(walkers.gameObject, "Walker" + i).transform);
 
             var popups = ManageFill(canvas, game);
             var hidden = new Component[] { items.tutorial, items.imgNofireFish, items.imgNofireLobster }
-                .Concat(game.LstItemClick.Where(p => p._clock).Select(p => p._clock)).Concat(walkers.LstCus).Concat(items.LstCoca).Concat(items.LstCoke)
+                .Concat(game.LstItemClick.Where(p => p._clock && p._clock != juice).Select(p => p._clock)).Concat(walkers.LstCus).Concat(items.LstCoca).Concat(items.LstCoke)
                 .Select(c => c.gameObject).Concat(items.LstFood).Concat(items.LstEffect1).Concat(items.LstEffect2).Concat(shown);
             foreach (var popup in popups.Concat(hidden)) popup.SetActive(false);
         }
 
-        // A tap point: its click marks; a pan gets two clocks on a ControlPan, a drink or soup machine its clock (with cups).
+        // A tap point: its click marks; a pan gets two clocks on a ControlPan, the drink machine and the soup pot their clock (with cups).
         static ItemClick SeafoodPoint(GameObject parent, TypeMovePos type)
         {
             var point = Wire.Add<ItemClick>(parent, type.ToString());
             point.TypePos = type;
             point.Img1 = Wire.Add<Image>(point.gameObject, "Img1");
-            int idFood = type switch { TypeMovePos.POINT2 => 4, TypeMovePos.POINT6 => 5, TypeMovePos.COFFEE => 6, TypeMovePos.SOUP or TypeMovePos.TRAYSOUP => 7, _ => -1 };
+            int idFood = type switch { TypeMovePos.POINT2 => 4, TypeMovePos.POINT6 => 5, TypeMovePos.COFFEE => 6, TypeMovePos.SOUP => 7, _ => -1 };
             if (type is TypeMovePos.POINT2 or TypeMovePos.POINT6)
             {
                 point._controPan = Wire.Add<ControlPan>(point.gameObject, "Pan");
@@ -65,7 +70,7 @@ namespace GamePlayer
             else if (idFood >= 0)
             {
                 point._clock = Clock(point.gameObject, "Clock", idFood);
-                if (type != TypeMovePos.SOUP) point._clock.LstCoffee = new int[3];
+                point._clock.LstCoffee = new int[3];
             }
             if (type == TypeMovePos.RECYCLE) point.CoinsMinus = Resources.Load<GameObject>("Prefab/CoinsNum");
             return point;

@@ -38,9 +38,8 @@ namespace GamePlayer
             Wire.Set(items, "LstEffect2", effects2);
             Wire.Set(items, "LstLock", Wire.Many(11, i => Wire.Child(items.gameObject, "Lock" + i)));
             items.prefabEffectUpgrade = Resources.Load<GameObject>("Steakhouse/EffectUpgrade");
-            // The first levels' tutorial (started by ManageItem): one object a step, that the chef's and customers' moves advance.
-            items.tutorial = Wire.Add<TutorialHC>(canvas, "Tutorial");
-            items.tutorial.Tutorial = Wire.Many(17, i => Wire.Child(items.tutorial.gameObject, "Step" + i));
+            // The first levels' tutorial (started by ManageItem); the soup's (85) and the ice cream's (86) end by their step's click.
+            items.tutorial = ManageTutorial(canvas, 17, click => click.OnClickSteakhouse, (15, TypeClick.Step14), (16, TypeClick.Step15));
             // The wine machine's clock fills the tray's cups; the soup pot's, started by a tap, fills its tray's bowls.
             var wine = game.LstItemClick[20]._clock;
             wine.FriedFood = Wire.Many(3, i => Wire.Add<Image>(game.LstItemClick[21].gameObject, "Cup" + i).gameObject);
@@ -50,7 +49,7 @@ namespace GamePlayer
             var popups = ManageFill(canvas, game);
             var hidden = new Component[] { items.tutorial, items.imgPan1, items.imgPan2, items.imgPan3, items.imgPan4 }
                 .Concat(game.LstItemClick.Where(p => p._clock && p._clock != wine).Select(p => p._clock)).Select(c => c.gameObject)
-                .Concat(items.tutorial.Tutorial).Concat(shown).Concat(icons).Concat(effects1).Concat(effects2).Concat(wine.FriedFood).Concat(soup.FriedFood);
+                .Concat(shown).Concat(icons).Concat(effects1).Concat(effects2).Concat(wine.FriedFood).Concat(soup.FriedFood);
             foreach (var popup in popups.Concat(hidden)) popup.SetActive(false);
         }
 

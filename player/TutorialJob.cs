@@ -23,25 +23,35 @@ namespace GamePlayer
             }
         }
 
-        // The tutorial (inactive until a level starts it): one object a step, SetStep shows one, with the hand and the
-        // button over the step's target: mostly the TypeClick of its number (3 the meat, 4 the pan, 5 the bun, 6 the bar);
-        // the first level's seated customer: 56 the coffee machine, 23 the payment; 22 the welcome; 60 the end (closes it).
+        // The tutorial (inactive until a level starts it): one object a step, SetStep shows one, with the hand and what
+        // ends the step. Mostly the button over the TutorialClick of its number (3 the meat, 4 the pan, 5 the bun, 6 the bar);
+        // the first level's seated customer: 56 the coffee machine, 23 the payment; 22 the welcome. A new item's step
+        // (35 fries, 36 cupcake, 37 snack) holds the TutorialClick that sends the chef for it; the recipe steps (24, 25) a
+        // hold; the others a button of the tutorial's own: the timer's (11), the cupcake button's (26), the boost bar's (38),
+        // the first win's reward (44, 46), the level goals' (47-49) and the first level's end (60).
         static void KitchenTutorial(GamePlay play)
         {
             Object.DestroyImmediate(play.Tutorial);
             var tutorial = Wire.Add<TutorialHC>(play.canvas.gameObject, "Tutorial");
             tutorial.Tutorial = Wire.Many(61, i => Wire.Child(tutorial.gameObject, "Step" + i));
+            var ends = new System.Collections.Generic.Dictionary<int, UnityEngine.Events.UnityAction>
+            {
+                [11] = tutorial.DestroyTutorial3, [26] = tutorial.onCompleteTutorialCupcake, [38] = tutorial.CloseTutBoost, [44] = tutorial.ClickReward,
+                [46] = tutorial.CloseTutReward, [47] = tutorial.CloseIsFinish1, [48] = tutorial.CloseIsFinish2, [49] = tutorial.CloseIsFinish3, [60] = tutorial.CloseTusLevel1,
+            };
+            var unlocks = new System.Collections.Generic.Dictionary<int, System.Func<TutorialClick, UnityEngine.Events.UnityAction>>
+            {
+                [35] = click => click.UnlockKhoaitay, [36] = click => click.UnlockBanhkem, [37] = click => click.UnlockSnack,
+            };
             for (int i = 0; i < 61; i++)
             {
                 Wire.Add<HandEffect>(tutorial.Tutorial[i], "Hand");
                 int type = i == 56 ? 9 : i == 23 ? 22 : i == 22 ? 0 : i;
-                if (!System.Enum.IsDefined(typeof(TypeClick), type)) continue;
-                var click = Wire.Add<TutorialClick>(tutorial.Tutorial[i], "Click");
-                click._typeClick = (TypeClick)type;
-                click.gameObject.AddComponent<Image>();
-                click.gameObject.AddComponent<Button>().onClick.AddListener(click.OnClick);
+                if (ends.TryGetValue(i, out var end)) Wire.Add<Button>(tutorial.Tutorial[i], "BtnOK").onClick.AddListener(end);
+                else if (unlocks.TryGetValue(i, out var unlock)) TutorialButton(tutorial.Tutorial[i], default, unlock);
+                else if (i is 24 or 25) Wire.Add<UIHoldHandle>(tutorial.Tutorial[i], "Hold");
+                else if (System.Enum.IsDefined(typeof(TypeClick), type)) TutorialButton(tutorial.Tutorial[i], (TypeClick)type, click => click.OnClick);
             }
-            Wire.Add<Button>(tutorial.Tutorial[60], "BtnOK").onClick.AddListener(tutorial.CloseTusLevel1);
             Wire.Fill(tutorial.gameObject);
             foreach (var step in tutorial.Tutorial) step.SetActive(false);
             play.Tutorial = tutorial.gameObject;
