@@ -86,6 +86,38 @@ public class BoostTests : GameTest
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<NeedBuyTimes>());
     }
 
+    // Seafood level 71, the database's level of type 9 (coins, nothing thrown away): a drink thrown in the bin opens the
+    // second chance, one of the player's spent to go on with the level; thrown again, the level is lost.
+    [Fact]
+    public void TrashingInANoRecycleLevelOpensTheSecondChanceAndAfterItTheLevelIsLost()
+    {
+        StartAtMap(71);
+        PlayLevel(71);
+        Host.Wait(12);
+        Assert.Equal(9, GameSetting.Type_Level);
+        void Trash()
+        {
+            Run("tap ItemClick@COFFEE.StartMoveCharacter 1");
+            Host.Wait(3);
+            Run("tap ItemClick@RECYCLE.StartMoveCharacter 1");
+            Host.Wait(4);
+        }
+        Trash();
+        Assert.Equal("You trashed something!", Show<Text>("UIChanceHandle.txtTitle").text);
+        Assert.Equal("Use 2nd chance.", Show<Text>("UIChanceHandle.txtContent").text);
+        Assert.Equal(0f, Time.timeScale);
+        int chances = GameSupport.GameData.boost2ndChance;
+        Run("tap UIChanceHandle.btnOK");
+        Host.Wait(2);
+        Assert.Equal(chances - 1, GameSupport.GameData.boost2ndChance);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(GameSetting.isItemRecebin);
+
+        Trash();
+        Assert.True(Show<bool>("GameLost.isActiveAndEnabled"));
+        Assert.DoesNotContain(Errors, e => e.StartsWith("Exception"));
+    }
+
     [Fact]
     public void WithoutHeartsALevelIsRefusedUntilTheTimerGivesOneBack()
     {

@@ -58,6 +58,36 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
+    public void TheRecipeStepEndsWhenAnOrderIsHeldAndANewItemsStepByFetchingIt()
+    {
+        StartAtMap(9);
+        PlayLevel(5);
+        Host.Wait(12);
+        Assert.Equal(24, TutorialHC.CurrentStep);   // hold the first customer's order to see its recipe
+        Run("hold UIHoldHandle.gameObject");
+        Assert.Null(TutorialHC.Instance);
+        Assert.Equal(1, PlayerPrefs.GetInt("INSTRUCTION_DISH_TUTORIAL"));
+        Host.Wait(8);
+        Assert.True(GameSetting.LstCustomerCreate.Count > 1);   // the others come
+
+        foreach (var back in new[] { "TopBar.PauseGame", "PauseGameControll.ClickBackMap", "PopupPause@WarningBack.btnYes" })
+        {
+            Run("tap " + back);
+            Host.Wait(1);
+        }
+        Host.Wait(5);
+        PlayLevel(9);
+        Host.Wait(6);
+        Assert.Equal(37, TutorialHC.CurrentStep);   // the snack, new: the chef fetches one
+        Run("tap TutorialClick.UnlockSnack");
+        Assert.Null(TutorialHC.Instance);
+        Assert.Equal("Ok", PlayerPrefs.GetString("Tutorial9"));
+        Host.Wait(3);
+        Assert.Equal(10, Show<int>("CharacterObject.idfoodL"));
+        Assert.Empty(Errors);
+    }
+
+    [Fact]
     public void TheFirstUpgradeIsFreeAndTheTutorialIsNotShownAgain()
     {
         StartAtMap(5);
