@@ -58,7 +58,8 @@ namespace GamePlayer
                 clock.gameObject.SetActive(false);
         }
 
-        // A station: its clock (pans: two clocks on a ControlPan; idFood picks the cook and burn times) and its click marks.
+        // A station: its clock (pans: two clocks on a ControlPan; idFood picks the cook and burn times), its click marks, and
+        // the bin its coins-off number.
         static ProductObject Station(GameObject parent, TypePosChar type)
         {
             var station = Wire.Add<ProductObject>(parent, type.ToString());
@@ -77,6 +78,7 @@ namespace GamePlayer
                     foreach (var cup in station._clock.FriedFood) cup.SetActive(false);
                 }
             }
+            if (type == TypePosChar.RECYCLEBIN) station.CoinsMinus = Resources.Load<GameObject>("Prefab/CoinsNum");
             return station;
         }
 
