@@ -31,7 +31,11 @@ public class BurgerTests : GameTest
         Run("tap GameSetting.LstCustomerCreate.0.StatusObj.SelectStatus");
         Host.Wait(5);
         Assert.Equal(21, GameSetting.Current_Coins);
-        Assert.Equal("21/15", Show<UnityEngine.UI.Text>("TopBar.txtCoins").text);
+        // A bun taken and thrown in the bin: 3 coins off.
+        Run("tap ProductObject@BUNBURGER.StartMoveCharacter 3");
+        Run("tap ProductObject@RECYCLEBIN.StartMoveCharacter 1");
+        Host.Wait(4);
+        Assert.Equal("18/15", Show<UnityEngine.UI.Text>("TopBar.txtCoins").text);
 
         // The goal is met but short of three stars: the game offers more customers, declined.
         Host.Wait(30);
@@ -40,7 +44,7 @@ public class BurgerTests : GameTest
         Host.Wait(6);
         Assert.True(Show<bool>("GameWin.isActiveAndEnabled"));
         Assert.Equal(2, PlayerPrefs.GetInt("Levels"));
-        Assert.Equal(2, PlayerPrefs.GetInt("numberStar1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("numberStar1"));
         Assert.Equal(GameSetting.Current_Coins, PlayerPrefs.GetInt("HightScore_Level1"));
         RunOffline("tap GameWin.WatchVideo");   // the won level's video: offline, the no-internet popup
         Assert.NotNull(Object.FindObjectOfType<UINoInternetHandle>());
