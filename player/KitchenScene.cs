@@ -1,10 +1,11 @@
 // What the three kitchens share: the chef with his hands, the top bar with the end and pause popups, the coins' flights,
-// the popups to hide, the stations' clocks, the seafood and steakhouse kitchens' GameManage; and the prefabs they all
-// spawn (customers, coins).
+// the recipe bar, the popups to hide, the stations' clocks, the seafood and steakhouse kitchens' GameManage and tutorial;
+// and the prefabs they all spawn (customers, coins).
 using System.Collections.Generic;
 using System.Linq;
 using Spine.Unity;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace GamePlayer
@@ -107,7 +108,7 @@ namespace GamePlayer
         // A GameManage kitchen's tutorial (its item script starts it on a tutorial level): one object a step (hidden until
         // shown), that the chef's and customers' moves advance; a new item's step (ends) holds the TutorialClick of that type,
         // whose button (press) sends the chef for the item and ends the tutorial.
-        static TutorialHC ManageTutorial(GameObject canvas, int steps, System.Func<TutorialClick, UnityEngine.Events.UnityAction> press, params (int step, TypeClick type)[] ends)
+        static TutorialHC ManageTutorial(GameObject canvas, int steps, System.Func<TutorialClick, UnityAction> press, params (int step, TypeClick type)[] ends)
         {
             var tutorial = Wire.Add<TutorialHC>(canvas, "Tutorial");
             tutorial.Tutorial = Wire.Many(steps, i => Wire.Child(tutorial.gameObject, "Step" + i));
@@ -117,7 +118,7 @@ namespace GamePlayer
         }
 
         // A tutorial step's TutorialClick of that type, with the step's button calling press on it.
-        static TutorialClick TutorialButton(GameObject step, TypeClick type, System.Func<TutorialClick, UnityEngine.Events.UnityAction> press)
+        static TutorialClick TutorialButton(GameObject step, TypeClick type, System.Func<TutorialClick, UnityAction> press)
         {
             var click = Wire.Add<TutorialClick>(step, "Click");
             click._typeClick = type;

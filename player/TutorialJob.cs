@@ -1,7 +1,9 @@
 // J18-J20: the kitchen's tutorial (its steps, each with the hand and the button on the step's target), the chefs
 // of the Decorate popup, the cupcake house on the map and the cupcake button in the kitchen, where the builders made them.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace GamePlayer
@@ -34,12 +36,12 @@ namespace GamePlayer
             Object.DestroyImmediate(play.Tutorial);
             var tutorial = Wire.Add<TutorialHC>(play.canvas.gameObject, "Tutorial");
             tutorial.Tutorial = Wire.Many(61, i => Wire.Child(tutorial.gameObject, "Step" + i));
-            var ends = new System.Collections.Generic.Dictionary<int, UnityEngine.Events.UnityAction>
+            var ends = new Dictionary<int, UnityAction>
             {
                 [11] = tutorial.DestroyTutorial3, [26] = tutorial.onCompleteTutorialCupcake, [38] = tutorial.CloseTutBoost, [44] = tutorial.ClickReward,
                 [46] = tutorial.CloseTutReward, [47] = tutorial.CloseIsFinish1, [48] = tutorial.CloseIsFinish2, [49] = tutorial.CloseIsFinish3, [60] = tutorial.CloseTusLevel1,
             };
-            var unlocks = new System.Collections.Generic.Dictionary<int, System.Func<TutorialClick, UnityEngine.Events.UnityAction>>
+            var unlocks = new Dictionary<int, System.Func<TutorialClick, UnityAction>>
             {
                 [35] = click => click.UnlockKhoaitay, [36] = click => click.UnlockBanhkem, [37] = click => click.UnlockSnack,
             };
