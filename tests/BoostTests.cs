@@ -42,15 +42,16 @@ public class BoostTests : GameTest
         Assert.Empty(Errors);
     }
 
-    // Burger level 2, played against the clock (its tutorial seen), with no +30 s boost left: its minute runs out.
+    // Burger level 2, played against the clock (its tutorial closed first), with no +30 s boost left: its minute runs out.
     void RunOutOfTime(int gems)
     {
         PlayerPrefs.SetInt("TutorialHC", 1);
-        PlayerPrefs.SetString("Tutorial2", "OK");
         PlayerPrefs.SetInt("Booster30s", 0);
         PlayerPrefs.SetInt("PlayerGems1", gems);
         StartAtMap(2);
         PlayLevel(2);
+        Host.Wait(4);
+        Run("tap TutorialHC.DestroyTutorial3");   // the timer's tutorial, its OK
         Host.Wait(70);
         Assert.Equal(3, Scene);
         Assert.Equal("0:00", Show<Text>("TopBar.txtCUS_NUM").text);
