@@ -11,8 +11,9 @@ public class ZoomBtn : MonoBehaviour
 
     public void playBtn()
     {
+        if (tween != null) tween.Kill();
         tween = gameObject.transform.DOScale(new Vector3(1.05f, 1.05f, 1f), 0.5f).SetUpdate(true).OnComplete(delegate {
-            gameObject.transform.DOScale(new Vector3(1f, 1f, 1f), 0.5f).SetUpdate(true).OnComplete(delegate
+            tween = gameObject.transform.DOScale(new Vector3(1f, 1f, 1f), 0.5f).SetUpdate(true).OnComplete(delegate
             {
                 playBtn();
             });
