@@ -38,6 +38,7 @@ public class FacebookManager : MonoBehaviour
     public GameObject userInfo;
 
     private bool fbPageOpened;
+    private bool loginPending;
 
     private string id = string.Empty;
     private string gender = string.Empty;
@@ -102,6 +103,7 @@ public class FacebookManager : MonoBehaviour
         {
             if (!FB.IsInitialized)
             {
+                loginPending = true;
                 // Initialize the Facebook SDK
                 FB.Init(InitCallback, OnHideUnity);
             }
@@ -137,6 +139,11 @@ public class FacebookManager : MonoBehaviour
             var parameters = new Dictionary<string, object>();
             parameters["app_activated"] = "FBActivated";
             FB.LogAppEvent("fb_mobile_activate_app", 1f, parameters);
+            if (loginPending)
+            {
+                loginPending = false;
+                CallFBLogin();
+            }
         }
         else
         {
@@ -167,7 +174,7 @@ public class FacebookManager : MonoBehaviour
                     {
                         var dict = Json.Deserialize(apiResult.RawResult) as IDictionary;
                         GameSetting.userID = dict["id"].ToString();
-                        gender = dict["gender"].ToString();
+                        gender = dict.Contains("gender") && dict["gender"] != null ? dict["gender"].ToString() : string.Empty;
                         GameSetting.userName = dict["name"].ToString();
                         LoadCache();
                     }
@@ -187,7 +194,7 @@ public class FacebookManager : MonoBehaviour
                     {
                         var dict = Json.Deserialize(apiResult.RawResult) as IDictionary;
                         GameSetting.userID = dict["id"].ToString();
-                        gender = dict["gender"].ToString();
+                        gender = dict.Contains("gender") && dict["gender"] != null ? dict["gender"].ToString() : string.Empty;
                         GameSetting.userName = dict["name"].ToString();
                         LoadCache();
                     }
@@ -461,6 +468,7 @@ public class FacebookManager : MonoBehaviour
         GameObject item = Instantiate(LstRank[0], _parentRank, false);
         ItemLeader itemLB = item.GetComponent<ItemLeader>();
         itemLB.AssignValues(fName, fScore, rank.ToString());
+        itemLB.fId = id;
         listLeaderboard.Add(itemLB);
         LoadFriendsAvatar(rank - 1);
     }
