@@ -11,6 +11,7 @@ public class CusAI : MonoBehaviour {
 
 	private int spawnIndex;
 	private float timeWalk = 15f;
+	private bool started;
 
 	void OnEnable()
 	{
@@ -25,10 +26,15 @@ public class CusAI : MonoBehaviour {
 			transform.position = targetEnd.position;
 		}
 		timeWalk = UnityEngine.Random.Range(15, 20);
+		if (started)
+		{
+			StartCoroutine(Start());
+		}
 	}
 
 	private IEnumerator Start()
 	{
+		started = true;
 		yield return new WaitForSeconds(0.5f);
 		if (spawnIndex == 0)
 		{
