@@ -84,6 +84,7 @@ public class UIGameplayCupcakeBtnHandle : MonoBehaviour
                 }
                 if (scriptHasMinTimeTemp.isCupcakeAnimationRunning == false)
                 {
+                    scriptHasMinTimeTemp.isCupcakeAnimationRunning = true;
                     if (isThereAnyDontServeCustomer)
                     {
                         StartCoroutine(UseCupcakeAnimate(shortestTimeBar, 0.5f));
@@ -126,9 +127,10 @@ public class UIGameplayCupcakeBtnHandle : MonoBehaviour
 
     IEnumerator UseCupcakeAnimate(GameObject timeBar, float delayTime = 0f)
     {
+        HeartTimeLest scriptHasMinTimeTemp = this.scriptHasMinTimeTemp;
         yield return new WaitForSeconds(delayTime);
         scriptHasMinTimeTemp.isCupcakeAnimationRunning = true;
-        cupcakeImg = Instantiate(cupcakeImgPrefab, canvas.transform) as GameObject;
+        GameObject cupcakeImg = Instantiate(cupcakeImgPrefab, canvas.transform) as GameObject;
         cupcakeImg.transform.position = new Vector3(useCupcakeBtn.transform.position.x - 0.5f, useCupcakeBtn.transform.position.y - 0.5f);
         cupcakeImg.transform.localScale = new Vector3(1.5f, 1.5f);
         if (isSteakHouse == true && isThereAnyDontServeCustomer)
