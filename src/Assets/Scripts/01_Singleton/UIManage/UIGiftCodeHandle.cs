@@ -255,6 +255,13 @@ public class UIGiftCodeHandle : MonoBehaviour
                                 SettingControler.Instance.OnHideGiftCodeButton();
                             }
                         }
+                        else
+                        {
+                            if (UIGiftCodeHandle.Instance)
+                            {
+                                UIGiftCodeHandle.Instance.OnShowNotify();
+                            }
+                        }
                     }
                 }
                 else
