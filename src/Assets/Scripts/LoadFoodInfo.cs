@@ -48,11 +48,11 @@ public class LoadFoodInfo : MonoBehaviour
                 break;
             case FoodInfo.Bittet5:
                 ImgItem1.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Bittet_Up + "/" + "Bittet_Food");
-                ImgItem2.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Bap_Up + "/" + "Mangtay_Food");
+                ImgItem2.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Mangtay_Up + "/" + "Mangtay_Food");
                 break;
             case FoodInfo.Bittet6:
                 ImgItem1.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Bittet_Up + "/" + "Bittet_Food");
-                ImgItem2.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Mangtay_Up + "/" + "Bap_Food");
+                ImgItem2.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Bap_Up + "/" + "Bap_Food");
                 break;
             case FoodInfo.Bittet7:
                 ImgItem1.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Bittet_Up + "/" + "Bittet_Food");
@@ -69,19 +69,19 @@ public class LoadFoodInfo : MonoBehaviour
                 break;
             case FoodInfo.Duiga3:
                 ImgItem1.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Duiga_Up + "/" + "Duiga_Food");
-                ImgItem2.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Khoaitay_Up + "/" + "Lectuce_Food");
-                ImgItem3.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Rauga_Up + "/" + "Khoaitay_Food");
+                ImgItem2.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Rauga_Up + "/" + "Lectuce_Food");
+                ImgItem3.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Khoaitay_Up + "/" + "Khoaitay_Food");
                 break;
             case FoodInfo.Duiga4:
                 ImgItem1.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Duiga_Up + "/" + "Duiga_Food");
                 break;
             case FoodInfo.Duiga5:
                 ImgItem1.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Duiga_Up + "/" + "Duiga_Food");
-                ImgItem2.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Rauga_Up + "/" + "Khoaitay_Food");
+                ImgItem2.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Khoaitay_Up + "/" + "Khoaitay_Food");
                 break;
             case FoodInfo.Duiga6:
                 ImgItem1.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Duiga_Up + "/" + "Duiga_Food");
-                ImgItem2.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Khoaitay_Up + "/" + "Lectuce_Food");
+                ImgItem2.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Rauga_Up + "/" + "Lectuce_Food");
                 break;
             case FoodInfo.Duiga7:
                 ImgItem1.sprite = Resources.Load<Sprite>("Steakhouse/Up" + GameSetting.Duiga_Up + "/" + "Duiga_Food");
