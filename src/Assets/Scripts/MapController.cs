@@ -77,13 +77,12 @@ public class DragSelectLevel : MonoBehaviour
 					imageButton.gameObject.SetActive(false);
 			}
         }
-        gameObject.GetComponent<Button>().onClick.AddListener(() => {
-            this.ClickButton();
-        });
+        gameObject.GetComponent<Button>().onClick.AddListener(this.ClickButton);
     }
 
     void OnDisable()
     {
+        gameObject.GetComponent<Button>().onClick.RemoveListener(this.ClickButton);
        
     }
 
