@@ -850,7 +850,7 @@ public class GameWin : MonoBehaviour
         permissions.Add("publish_actions");
         FB.LogInWithPublishPermissions(permissions, (loginResult) =>
         {
-            if (AccessToken.CurrentAccessToken.Permissions.Contains("publish_actions") && string.IsNullOrEmpty(loginResult.Error) && !loginResult.Cancelled)
+            if (AccessToken.CurrentAccessToken != null && AccessToken.CurrentAccessToken.Permissions.Contains("publish_actions") && string.IsNullOrEmpty(loginResult.Error) && !loginResult.Cancelled)
             {
 
                 LocalScores.instance.localScoresbutton();
@@ -861,7 +861,7 @@ public class GameWin : MonoBehaviour
     public void PostScore()
     {
         GameSetting.isPostScore = true;
-        if (!AccessToken.CurrentAccessToken.Permissions.Contains("publish_actions"))
+        if (AccessToken.CurrentAccessToken == null || !AccessToken.CurrentAccessToken.Permissions.Contains("publish_actions"))
         {
             GetPublishPermission();
         }
