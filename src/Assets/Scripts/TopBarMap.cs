@@ -322,7 +322,7 @@ public class TopBarMap : MonoBehaviour
                     GameSetting.WatchAds = 0;
                     PlayerPrefs.SetInt("CountWatchAds", GameSetting.WatchAds);
 
-                    CancelInvoke();
+                    CancelInvoke("CountDownTimeLast2");
                 }
                 else
                 {
@@ -342,7 +342,7 @@ public class TopBarMap : MonoBehaviour
                     GameSetting.WatchAds = 0;
                     PlayerPrefs.SetInt("CountWatchAds", GameSetting.WatchAds);
 
-                    CancelInvoke();
+                    CancelInvoke("CountDownTimeLast2");
                 }
                 else
                 {
@@ -357,7 +357,7 @@ public class TopBarMap : MonoBehaviour
                         GameSetting.WatchAds = 0;
                         PlayerPrefs.SetInt("CountWatchAds", GameSetting.WatchAds);
 
-                        CancelInvoke();
+                        CancelInvoke("CountDownTimeLast2");
                     }
                     else
                     {
@@ -410,7 +410,7 @@ public class TopBarMap : MonoBehaviour
                 btnVideoDeActive.SetActive(false);
                 txtTimeVideo.text = string.Empty;
 
-                CancelInvoke();
+                CancelInvoke("CountDownTimeLast2");
             }
         }
         else
@@ -451,7 +451,7 @@ public class TopBarMap : MonoBehaviour
                 btnVideoDeActive.SetActive(false);
                 txtTimeVideo.text = string.Empty;
 
-                CancelInvoke();
+                CancelInvoke("CountDownTimeLast2");
             }
         }
        
@@ -532,7 +532,7 @@ public class TopBarMap : MonoBehaviour
             {
                 heartTem = (int)(curSecond / 1800);
 
-                PlayerPrefs.SetInt("heartTem", heartTem);
+                PlayerPrefs.SetInt("heartTem", PlayerPrefsX.GetInt("heartTem", 0) + heartTem);
                 GameConstan.AddHeart(heartTem);
                 updateHeart();
             }
@@ -577,7 +577,7 @@ public class TopBarMap : MonoBehaviour
             heartTem = 0;
             countTime = 0;
             isCountTime = false;
-            CancelInvoke();
+            CancelInvoke("CountDownTime");
         }
     }
     public void updateCoinGem()
