@@ -912,7 +912,7 @@ public partial class CharacterObject : MonoBehaviour
                 if (_itemClick.ObjCustomerCurrent.ProductID.Count > 0)
                 {
                     ServeCusSeafood(isChair, _itemClick1, _itemClick2);
-                    _itemClick.ObjCustomerCurrent.CusHappy();
+                    _itemClick1.ObjCustomerCurrent.CusHappy();
                     break;
                 }
                 else
