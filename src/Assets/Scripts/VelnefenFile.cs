@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using TMPro;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Runtime.Serialization;
 
 
 [Serializable]
@@ -183,11 +184,25 @@ public class VelnefenFile : MonoBehaviour
         file.Close();
     }
 
+    private sealed class SaveFileBinder : SerializationBinder
+    {
+        static readonly Type[] savedTypes = { typeof(PlayerData), typeof(PlayerData1), typeof(PlayerData2), typeof(PlayerData3), typeof(PlayerData4), typeof(PlayerData5), typeof(PlayerData6), typeof(List<object>), typeof(object[]), typeof(string), typeof(decimal) };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type t = Type.GetType(typeName + ", " + assemblyName);
+            if (t != null && (t.IsPrimitive || Array.IndexOf(savedTypes, t) >= 0))
+                return t;
+            throw new SerializationException("Unexpected type in save file: " + typeName);
+        }
+    }
+
     //LOAD FILES
     public void LoadFBUserinfo()
     {
         string strinfo = string.Empty;
         BinaryFormatter binfo = new BinaryFormatter();
+        binfo.Binder = new SaveFileBinder();
 
         strinfo = "/fbuserinfo.dat";
 
@@ -206,6 +221,7 @@ public class VelnefenFile : MonoBehaviour
     {
         string strinfo = string.Empty;
         BinaryFormatter binfo = new BinaryFormatter();
+        binfo.Binder = new SaveFileBinder();
 
         strinfo = "/postbool-" + ogscores.fbuserid + ".dat";
 
@@ -225,6 +241,7 @@ public class VelnefenFile : MonoBehaviour
         BinaryFormatter b = new BinaryFormatter();
 
         str = "/allscores-" + ogscores.fbuserid + ".dat";
+        b.Binder = new SaveFileBinder();
 
         if (File.Exists(Application.persistentDataPath + str))
         {
@@ -240,6 +257,7 @@ public class VelnefenFile : MonoBehaviour
         localsScpt.localScoresList = new List<object>();
         string str = string.Empty;
         BinaryFormatter bf = new BinaryFormatter();
+        bf.Binder = new SaveFileBinder();
         str = "/localMeScores-" + ogscores.fbuserid + ".dat";
 
         if (File.Exists(Application.persistentDataPath + str))
@@ -257,6 +275,7 @@ public class VelnefenFile : MonoBehaviour
 
         string strimages = string.Empty;
         BinaryFormatter bimages = new BinaryFormatter();
+        bimages.Binder = new SaveFileBinder();
 
         strimages = "/fbimages-" + ogscores.fbuserid + ".dat";
 
@@ -288,6 +307,7 @@ public class VelnefenFile : MonoBehaviour
     {
         string str = string.Empty;
         BinaryFormatter b = new BinaryFormatter();
+        b.Binder = new SaveFileBinder();
 
         str = "/allscoresbool-" + ogscores.fbuserid + ".dat";
 
@@ -304,6 +324,7 @@ public class VelnefenFile : MonoBehaviour
     {
         string str = string.Empty;
         BinaryFormatter b = new BinaryFormatter();
+        b.Binder = new SaveFileBinder();
 
         str = "/grantedperm-" + ogscores.fbuserid + ".dat";
 
