@@ -19,7 +19,7 @@ public class VelnefenFunc : MonoBehaviour
     {
         string[] SplitToList = splittext.Split(new[] { stringTo }, StringSplitOptions.None);
 
-        if (SplitToList.Length - 1 >= indexTo)
+        if (indexTo >= 0 && SplitToList.Length - 1 >= indexTo)
         {
             string value = SplitToList[indexTo];
             return value;
@@ -144,11 +144,11 @@ public class VelnefenFunc : MonoBehaviour
     {
         if (value.Length > end)
         {
-            value = value.Substring(start, value.Length);
+            value = value.Substring(start, end - start);
         }
         else
         {
-            value = value.Substring(start, value.Length);
+            value = value.Substring(start);
         }
 
         return value;
