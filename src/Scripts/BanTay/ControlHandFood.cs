@@ -29,6 +29,7 @@ public class ControlHandFood : MonoBehaviour
         HandLeft.SetActive(true);
 
 
+        FoodLeft.gameObject.SetActive(FoodRight.gameObject.activeSelf);
         FoodLeft.sprite = FoodRight.sprite;
         FoodLeft.SetNativeSize();
         FoodLeft.transform.localScale = FoodRight.transform.localScale;
