@@ -118,7 +118,10 @@ public class MenuController : MonoBehaviour
 	{
 		Social.localUser.Authenticate(delegate(bool success)
 		{
-			PlayerPrefs.SetString("UserName", GooglePlayGames.PlayGamesPlatform.Instance.localUser.userName);
+			if (success)
+			{
+				PlayerPrefs.SetString("UserName", GooglePlayGames.PlayGamesPlatform.Instance.localUser.userName);
+			}
 		});
 	}
 
