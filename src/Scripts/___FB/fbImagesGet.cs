@@ -54,6 +54,11 @@ public class fbImagesGet : MonoBehaviour {
     {        
         WWW www = new WWW(imgUrl3);
         yield return www;
+        if (!(string.IsNullOrEmpty(www.error))) {
+            tempImg.Remove (iduser);
+            callback(false);
+            yield break;
+        }
         Sprite fbImage = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0f, 0f));
         velnefenList2.Add(iduser);
         velnefenList2.Add(fbImage);
@@ -66,6 +71,7 @@ public class fbImagesGet : MonoBehaviour {
 		callback(true);
 	}
 	public Sprite getImagefrom(string userid){
+		retsprite = null;
 		for(int i=0;i<andyfunc.noItemsTable(velnefenList2,2);i++){
 			if(userid == (andyfunc.getTable (velnefenList2,2,i,1) as string))
 			{
