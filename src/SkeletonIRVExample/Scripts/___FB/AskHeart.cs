@@ -369,10 +369,7 @@ public class AskHeart : MonoBehaviour
         }
         if (GameSetting.checkAction == "ask")
         {
-            for (var i = 0; i < GameSetting.LstIDFriends.Count; i++)
-            {
-                GameSetting.LstIDAsk.Add(GameSetting.LstIDFriends[i]);
-            }
+            var askedIds = new List<string>(GameSetting.LstIDFriends);
             FB.AppRequest(
                 requestMessage,
                 OGActionType.TURN,
@@ -384,6 +381,10 @@ public class AskHeart : MonoBehaviour
                 {
                     if (!result.Cancelled)
                     {
+                        for (var i = 0; i < askedIds.Count; i++)
+                        {
+                            GameSetting.LstIDAsk.Add(askedIds[i]);
+                        }
                         WriteFileJson(GameSetting.LstIDAsk, 0);
                         ShowListFriends();
                     }
@@ -395,10 +396,7 @@ public class AskHeart : MonoBehaviour
         }
         else if (GameSetting.checkAction == "send")
         {
-            for (var i = 0; i < GameSetting.LstIDFriends.Count; i++)
-            {
-                GameSetting.LstIDSend.Add(GameSetting.LstIDFriends[i]);
-            }
+            var sentIds = new List<string>(GameSetting.LstIDFriends);
             FB.AppRequest(
                 requestMessage,
                 OGActionType.TURN,
@@ -410,6 +408,10 @@ public class AskHeart : MonoBehaviour
                 {
                     if (!result.Cancelled)
                     {
+                        for (var i = 0; i < sentIds.Count; i++)
+                        {
+                            GameSetting.LstIDSend.Add(sentIds[i]);
+                        }
                         WriteFileJson(GameSetting.LstIDSend, 1);
                         ShowListFriends();
                     }
