@@ -395,6 +395,8 @@ public class LoadData : MonoBehaviour {
             GameSetting.WatchAds = 0;
             PlayerPrefs.SetString("DayWatchAds", System.DateTime.Now.ToString());
             GameSetting.WatchAdsShop = 0;
+            PlayerPrefs.SetInt("CountWatchAds", 0);
+            PlayerPrefs.SetInt("CountWatchAdsShop", 0);
         }
     } 
 
