@@ -499,7 +499,7 @@ public class OGScores : MonoBehaviour {
                     postsuccess = true;
                     loopFb = false;
                 }
-                else if(loopsEnum>=4 && resulterror!=null){
+                else if(loopsEnum>=4){
                     postsuccess = false;
                     resultCall = resulterror;
                     loopFb = false;
@@ -552,7 +552,7 @@ public class OGScores : MonoBehaviour {
                     postsuccess = true;
                     loopFb = false;
                 }
-                else if (loopsEnum >= 2 && resulterror != null)
+                else if (loopsEnum >= 2)
                 {
                     postsuccess = false;
                     resultCall = resulterror;
