@@ -16,8 +16,8 @@ public class PlayPoin : MonoBehaviour {
     private void playNow() {
         gameObject.SetActive(true);
         tween = gameObject.transform.DOScale(new Vector3(1.2f, 1.2f, 1), 0.2f).OnComplete(()=> {
-            gameObject.transform.DOScale(new Vector3(1, 1, 1), 0.2f).OnComplete(() => {
-                gameObject.transform.DOScale(new Vector3(1, 1, 1), timeDie).OnComplete(() => {
+            tween = gameObject.transform.DOScale(new Vector3(1, 1, 1), 0.2f).OnComplete(() => {
+                tween = gameObject.transform.DOScale(new Vector3(1, 1, 1), timeDie).OnComplete(() => {
                     playNow();
                 });
             });
