@@ -149,11 +149,29 @@ public class BoostTests : GameTest
         EngineHost.Pause(true);
         EngineHost.Pause(false);
         Assert.Equal("1", Show<Text>("TopBarMap.txtHeart").text);
+        PlayerPrefs.SetString("TimeHeartBar", DateTime.Now.AddMinutes(-62).ToString());   // another half hour: one more, not all
+        EngineHost.Pause(true);
+        EngineHost.Pause(false);
+        Assert.Equal("2", Show<Text>("TopBarMap.txtHeart").text);
         Run("tap PopupHeart.btnClose");
         Host.Wait(1);
         Run("tap DragSelectLevel@Level1.ClickButton");
         Host.Wait(1);
         Assert.True(LevelScreen.Instance.gameObject.activeSelf);
+        Assert.Empty(Errors);
+    }
+
+    [Fact]
+    public void TheHeartTimerRunsWhenTheVideoWaitEndedYesterday()
+    {
+        PlayerPrefs.SetInt("PlayerHeart", 4);
+        PlayerPrefs.SetString("TimeHeartBar", DateTime.Now.ToString());
+        PlayerPrefs.SetString("WatchAds", DateTime.Now.AddDays(-1).ToString());   // five videos watched yesterday
+        StartAtMap();
+        Assert.True(Show<Button>("TopBarMap.btnVideo").enabled);
+        string shown = Show<Text>("TopBarMap.txtTimeHeart").text;
+        Host.Wait(2);
+        Assert.NotEqual(shown, Show<Text>("TopBarMap.txtTimeHeart").text);
         Assert.Empty(Errors);
     }
 }

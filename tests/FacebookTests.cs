@@ -62,6 +62,21 @@ public class FacebookTests : GameTest
     }
 
     [Fact]
+    public void PostingAScoreWhileSignedOutSignsInFirst()
+    {
+        StartAtMap();
+        Run("tap LevelScreen.ClickButton");
+        Host.Wait(5);
+        Run("tap GamePlay.TestButton 1");
+        Host.Wait(5);
+        Run("tap GameWin.PostScore");
+        Host.Wait(1);
+        Assert.True(Facebook.Unity.FB.IsLoggedIn);
+        Assert.Contains("\"scores\":\"level1:", File.ReadAllText(Path.Combine(Host.DataPath, "facebook.json")));
+        Assert.Empty(Errors);
+    }
+
+    [Fact]
     public void AskingFriendsForHeartsSendsRequestsAndAnAcceptedLifeAddsAHeart()
     {
         PlayerPrefs.SetInt("isLoginFB", 1);

@@ -173,6 +173,7 @@ public class TutorialTests : GameTest
         var patience = Object.FindObjectOfType<HeartTimeLest>();
         float before = patience.timeTemp;
         Run("tap UIGameplayCupcakeBtnHandle.OnUseCupcakeBtnClick");
+        Run("tap UIGameplayCupcakeBtnHandle.OnUseCupcakeBtnClick");   // a quick second tap, while the first cupcake flies, spends none
         Host.Wait(2);
         Assert.Equal(7, PlayerPrefs.GetInt("cupcake_number"));
         Assert.True(patience.timeTemp > before, patience.timeTemp + " after " + before + " of " + patience.times);
