@@ -1,4 +1,4 @@
-// J12-J14 on the map: the daily bonus's seven day boxes, the achievement list (its data as the scene holds it, and
+// On the map, the daily bonus's seven day boxes, the achievement list (its data as the scene holds it, and
 // its item prefab), the video reward popup that the top bar shows after a watched video; in a level, the win's reward boxes.
 using System.Linq;
 using DG.Tweening;

@@ -1,4 +1,4 @@
-// J8: the boosts. On the map, the shop's boost tab holds the seven boost packs (BuyBosster: a price, count, unlock text,
+// The boosts. On the map, the shop's boost tab holds the seven boost packs (BuyBosster: a price, count, unlock text,
 // icon with its lock mark, and buy button each). In a level, the boost bar
 // (BoostGameplay: speed, patience, fast cook, each with its count, check mark and plus circle), its info popup (inactive)
 // and the burger pans' no-fire marks (hidden until the boost is used).

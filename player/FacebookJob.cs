@@ -1,4 +1,4 @@
-// J17: Facebook. The scripts that read and post the scores (one object, wired together), the map's sign-in and the
+// Facebook. The scripts that read and post the scores (one object, wired together), the map's sign-in and the
 // level screen's leaderboard, asking friends for hearts with the requests inbox, and the rows those lists instantiate.
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-// J21: the small popups, completed where the map's builder made them: the more-games popup (one AppItem a game)
+// The small popups, completed where the map's builder made them: the more-games popup (one AppItem a game)
 // and the random food of a level on the level screen; and the no-internet warning that the update popup loads.
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// J15, J16: the settings popup (sound, music and notification switches, links, restore, the Facebook page) and
+// The settings popup (sound, music and notification switches, links, restore, the Facebook page) and
 // its gift-code popup, completed where the map's builder made them.
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// J9 and J10: the shop (coin, gem and boost tabs), its packs, the special offer and the starter pack, completed
+// The shop (coin, gem and boost tabs), its packs, the special offer and the starter pack, completed
 // where the map's and the levels' builders made them: the pack lists the scripts index, buy buttons, tab images.
 using UnityEngine;
 using UnityEngine.UI;

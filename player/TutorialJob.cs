@@ -1,4 +1,4 @@
-// J18-J20: the kitchen's tutorial (its steps, each with the hand and the button on the step's target), the chefs
+// The kitchen's tutorial (its steps, each with the hand and the button on the step's target), the chefs
 // of the Decorate popup, the cupcake house on the map and the cupcake button in the kitchen, where the builders made them.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// J7: the kitchen upgrade popups (burger, seafood, steakhouse) that the map's and the levels' builders made, completed:
+// The kitchen upgrade popups (burger, seafood, steakhouse) that the map's and the levels' builders made, completed:
 // their items (an id each, three step marks; the machines on the kitchen tab, the ingredients on the other) and their tab buttons' images.
 using System;
 using UnityEngine;

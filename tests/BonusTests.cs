@@ -1,4 +1,4 @@
-// J12-J14: the daily bonus, the achievements and the reward videos, from the map.
+// The daily bonus, the achievements and the reward videos, from the map.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J8 and J11: a boost is bought, chosen before a level and used in it; out of time in a level, more is bought with gems
+// A boost is bought, chosen before a level and used in it; out of time in a level, more is bought with gems
 // (or, short of gems, the shop opens); hearts: the last one spent, a level is refused until the timer gives one back.
 using System;
 using UnityEngine;

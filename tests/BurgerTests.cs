@@ -1,4 +1,4 @@
-// J3 and J6: the burger kitchen is played, won or lost, and paused.
+// The burger kitchen is played, won or lost, and paused.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J17: signing in to Facebook on the map, the score a won level posts, the level's leaderboard of friends, asking friends for hearts.
+// Signing in to Facebook on the map, the score a won level posts, the level's leaderboard of friends, asking friends for hearts.
 using System.IO;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J2: the map shows the levels open up to the player's with their stars; a level opens its screen with the goal
+// The map shows the levels open up to the player's with their stars; a level opens its screen with the goal
 // from the database; Play loads the restaurant; a locked level does not open, a coming-soon restaurant shows its popup,
 // where an email subscribes for gems.
 using System.Linq;

@@ -1,4 +1,4 @@
-// J21: the small popups open with their data and their buttons do their work; J23: the library calls the jobs rest on.
+// The small popups open with their data and their buttons do their work; the library calls the jobs rest on.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// J4: a Seafood level played from the map: its tutorial leads the first fish to the bar, customers come and order fish,
+// A Seafood level played from the map: its tutorial leads the first fish to the bar, customers come and order fish,
 // the chef cooks and serves it, they pay, the win is saved; a drink comes from the juice machine, which runs from the start.
 using System.Linq;
 using UnityEngine;

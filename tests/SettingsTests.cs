@@ -1,4 +1,4 @@
-// J15, J16, J22: gift codes from the map's settings, the sound and notification switches, the notifications on leaving.
+// Gift codes from the map's settings, the sound and notification switches, the notifications on leaving.
 using System;
 using System.IO;
 using Assets.SimpleAndroidNotifications;

@@ -1,4 +1,4 @@
-// J9, J10: the shop on the map, free coins for a video; real-money packs and the offers go to billing, which answers unpaid.
+// The shop on the map, free coins for a video; real-money packs and the offers go to billing, which answers unpaid.
 using System;
 using UnityEngine;
 using UnityEngine.UI;

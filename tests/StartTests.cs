@@ -1,4 +1,4 @@
-// J1: scene 0 shows the terms, reads the database and goes on to the first level; a later start skips the terms.
+// Scene 0 shows the terms, reads the database and goes on to the first level; a later start skips the terms.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// J5: a Steakhouse level played from the map, its tutorial first: customers come and order steak, the chef cooks and serves it, they pay, the win is saved.
+// A Steakhouse level played from the map, its tutorial first: customers come and order steak, the chef cooks and serves it, they pay, the win is saved.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// J18-J20: a new player is led through the first burger level and the first upgrade; a chef is bought with gems and
+// A new player is led through the first burger level and the first upgrade; a chef is bought with gems and
 // used in the next level; the cupcake machine is upgraded, a delivery hurried and received, and a cupcake served.
 using System.Linq;
 using UnityEngine;

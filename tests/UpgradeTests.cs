@@ -1,4 +1,4 @@
-// J7: a burger kitchen upgrade bought from the map takes its coins, saves its step and progress, and the next level uses it;
+// A burger kitchen upgrade bought from the map takes its coins, saves its step and progress, and the next level uses it;
 // short of coins, nothing changes and the shop opens on its coins; half the steps bought, the first gift gives its coins once.
 using UnityEngine;
 using UnityEngine.UI;
