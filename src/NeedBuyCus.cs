@@ -232,7 +232,7 @@ public class NeedBuyCus : MonoBehaviour
     /// </summary>
     public void WatchAds()
     {
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             // Show Ads
             AudioManage.instance.PlayButtonClick();
@@ -386,7 +386,7 @@ public class NeedBuyCus : MonoBehaviour
     public void BuyGem()
     {
         AudioManage.instance.PlayButtonClick();
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             HideNeedCus();
             TopBar.instance.BuyGems();

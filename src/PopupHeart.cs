@@ -102,7 +102,7 @@ public class PopupHeart : MonoBehaviour
 
     public void WatchAdsHeart()
     {
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             AudioManage.instance.PlayButtonClick();
             GameSupport.GameSupportUI.OnSetAlphaImage(imgBlack, 0);

@@ -93,7 +93,7 @@ public class PopupPause : MonoBehaviour
         {
        
             UIGamePlayHandle.Instance.gameLost.HideGamelose();
-            if (SkeletonIRVExample.HasInternet())
+            if (Connectivity.HasInternet())
             {
                 HideWarning();
             }

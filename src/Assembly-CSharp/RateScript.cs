@@ -49,7 +49,7 @@ public class RateScript : MonoBehaviour
 
 	public void Rate()
 	{
-		if (SkeletonIRVExample.HasInternet())
+		if (Connectivity.HasInternet())
 		{
 			if (AudioManage.instance)
 			{

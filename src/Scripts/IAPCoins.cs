@@ -117,7 +117,7 @@ public class IAPCoins : MonoBehaviour
 
     public void BuyCoins(int id)
     {
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             AudioManage.instance.PlayButtonClick();
             switch (id)

@@ -376,7 +376,7 @@ namespace GameSupport
 
         public static bool OnGetNetworkStatus()
         {
-            return SkeletonIRVExample.HasInternet();
+            return Connectivity.HasInternet();
 
         }
 

@@ -131,7 +131,7 @@ public class UIChanceHandle : MonoBehaviour
     }
     public void WatchAds()
     {
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             AudioManage.instance.PlayButtonClick();
             if (gameObject)
@@ -224,7 +224,7 @@ public class UIChanceHandle : MonoBehaviour
     public void BuyGem()
     {
         AudioManage.instance.PlayButtonClick();
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             OnHide();
             GameSetting.isNeedBoostChance = true;

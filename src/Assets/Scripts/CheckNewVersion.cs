@@ -81,7 +81,7 @@ public class CheckNewVersion : MonoBehaviour
 
 	public void OnClick()
     {
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.belronex.CookingStarChef");
         }

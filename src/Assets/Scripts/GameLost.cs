@@ -293,7 +293,7 @@ public class GameLost : MonoBehaviour
         }
         else
         {
-            if (SkeletonIRVExample.HasInternet())
+            if (Connectivity.HasInternet())
             {
                 UIGamePlayHandle.Instance.OnShowShop(GameSupport.TAB_IAP.GEM);
             }

@@ -260,7 +260,7 @@ public class ManageLevel : MonoBehaviour
     void Start()
     {
         CheckPlusGems();
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             if (FB.IsLoggedIn)
             {

@@ -279,7 +279,7 @@ public class TopBarMap : MonoBehaviour
         AudioManage.instance.PlayButtonClick();
         if (gameObject)
         {
-            if (SkeletonIRVExample.HasInternet())
+            if (Connectivity.HasInternet())
             {
                 AdsController.instance.ShowAdMobRewarded();
                 GameSupport.GameSupportUI.OnLogEvent("Watch_ads_map", 1);

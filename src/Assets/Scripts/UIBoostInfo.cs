@@ -58,7 +58,7 @@ public class UIBoostInfo : MonoBehaviour
 
     public void WatchAds()
     {
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             AudioManage.instance.PlayButtonClick();
 

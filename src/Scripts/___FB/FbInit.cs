@@ -8,7 +8,7 @@ public class FbInit : MonoBehaviour
     void Start()
     {
         Debug.Log("FbInit Start");
-        if (SkeletonIRVExample.HasInternet()){
+        if (Connectivity.HasInternet()){
             Debug.Log("FbInit Start");
             if (!FB.IsInitialized)
             {

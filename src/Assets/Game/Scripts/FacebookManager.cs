@@ -99,7 +99,7 @@ public class FacebookManager : MonoBehaviour
     public void InitFB()
     {
         AudioManage.instance.PlayButtonClick();
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             if (!FB.IsInitialized)
             {
@@ -312,7 +312,7 @@ public class FacebookManager : MonoBehaviour
 
     public void LikeFB()
     {
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             AudioManage.instance.PlayButtonClick();
             if (PlayerPrefs.HasKey("isLikeFB"))

@@ -487,10 +487,10 @@ public class ShopController : MonoBehaviour
     }
     public void WatchVideo()
     {
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             AudioManage.instance.PlayButtonClick();
-            if (SkeletonIRVExample.HasInternet())
+            if (Connectivity.HasInternet())
             {
                
                 if (UIMapHandle.Instance)

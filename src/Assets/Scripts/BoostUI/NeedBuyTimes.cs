@@ -164,7 +164,7 @@ public class NeedBuyTimes : MonoBehaviour
 
     public void WatchAds()
     {
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             AudioManage.instance.PlayButtonClick();
             if (gameObject)
@@ -232,7 +232,7 @@ public class NeedBuyTimes : MonoBehaviour
     public void BuyGem()
     {
         AudioManage.instance.PlayButtonClick();
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             HideNeedTime();
             GameSetting.isNeedTimer = true;

@@ -28,7 +28,7 @@ public class AdsController : MonoBehaviour
 
     public void AdMobLoadInter(AdLocation location)
     {
-        if (!SkeletonIRVExample.HasInternet())
+        if (!Connectivity.HasInternet())
         {
             return;
         }
@@ -43,7 +43,7 @@ public class AdsController : MonoBehaviour
 
     public void ShowAdMobInter(AdLocation location)
     {
-        if (!SkeletonIRVExample.HasInternet())
+        if (!Connectivity.HasInternet())
         {
             return;
         }
@@ -58,7 +58,7 @@ public class AdsController : MonoBehaviour
 
     public void ShowAdMobRewarded()
     {
-        if (!SkeletonIRVExample.HasInternet())
+        if (!Connectivity.HasInternet())
         {
             return;
         }

@@ -738,7 +738,7 @@ public class GameWin : MonoBehaviour
 
         if (!PlayerPrefs.HasKey("Rate"))
         {
-            if (GameSetting._showRate == GameSetting.Rate_Num && !UIGamePlayHandle.Instance.rate.gameObject.activeSelf && SkeletonIRVExample.HasInternet())
+            if (GameSetting._showRate == GameSetting.Rate_Num && !UIGamePlayHandle.Instance.rate.gameObject.activeSelf && Connectivity.HasInternet())
             {
                 UIGamePlayHandle.Instance.rate.gameObject.SetActive(true);
                 UIGamePlayHandle.Instance.rate.ShowRate();
@@ -880,13 +880,13 @@ public class GameWin : MonoBehaviour
 
     public void WatchVideo()
     {
-        if (SkeletonIRVExample.HasInternet() == true)
+        if (Connectivity.HasInternet() == true)
         {
             AudioManage.instance.PlayButtonClick();
 
             if (gameObject)
             {
-                if (SkeletonIRVExample.HasInternet() == true)
+                if (Connectivity.HasInternet() == true)
                 {
                     GameSetting.isWatchAdsWin = true;
                     AdsController.instance.ShowAdMobRewarded();

@@ -204,7 +204,7 @@ public class MapController : MonoBehaviour
 
     public void OnShowStarterPack()
     {
-        if (!SkeletonIRVExample.HasInternet())
+        if (!Connectivity.HasInternet())
         {
             return;
         }
@@ -226,7 +226,7 @@ public class MapController : MonoBehaviour
 
     void OnRefreshNetworkState()
     {
-        if (SkeletonIRVExample.HasInternet())
+        if (Connectivity.HasInternet())
         {
             imgNetwork.sprite = ResoureMapHandle.Instance.spriteNetWorkOn;
         }

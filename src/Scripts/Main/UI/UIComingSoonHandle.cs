@@ -113,7 +113,7 @@ public class UIComingSoonHandle : MonoBehaviour
             return;
         }
 
-        if (!SkeletonIRVExample.HasInternet())
+        if (!Connectivity.HasInternet())
         {
             UIMapHandle.Instance.OnInitUINoInternet();
             return;

@@ -87,7 +87,7 @@ public class MenuController : MonoBehaviour
 
 	private void Start()
 	{
-		if (SkeletonIRVExample.HasInternet())
+		if (Connectivity.HasInternet())
 		{
 			if (!GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated())
 			{

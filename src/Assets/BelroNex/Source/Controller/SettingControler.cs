@@ -234,7 +234,7 @@ public class SettingControler : MonoBehaviour
 
 	public void LogoutFB()
 	{
-		if (SkeletonIRVExample.HasInternet())
+		if (Connectivity.HasInternet())
 		{
 			AudioManage.instance.PlayButtonClick();
 			if (!PlayerPrefs.HasKey("isLikeFB"))
@@ -253,7 +253,7 @@ public class SettingControler : MonoBehaviour
 	public void Restore()
 	{
 		AudioManage.instance.PlayButtonClick();
-		if (!SkeletonIRVExample.HasInternet())
+		if (!Connectivity.HasInternet())
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate(prefabNoInternetConnect, this.canvas.transform);
 			gameObject.SetActive(value: true);
@@ -263,7 +263,7 @@ public class SettingControler : MonoBehaviour
 	public void RateUs()
 	{
 		AudioManage.instance.PlayButtonClick();
-		if (SkeletonIRVExample.HasInternet())
+		if (Connectivity.HasInternet())
 		{
 			PlayerPrefs.SetString("Rate", "OK");
 			Application.OpenURL("http://onelink.to/example_app");
@@ -278,7 +278,7 @@ public class SettingControler : MonoBehaviour
 	public void SendEmail()
 	{
 		AudioManage.instance.PlayButtonClick();
-		if (SkeletonIRVExample.HasInternet())
+		if (Connectivity.HasInternet())
 		{
 			if (!PlayerPrefs.HasKey("VipUser"))
 			{
@@ -335,7 +335,7 @@ public class SettingControler : MonoBehaviour
 	private void OnClickButtonGiftCode()
 	{
 		AudioManage.instance.PlayButtonClick();
-		if(SkeletonIRVExample.HasInternet())
+		if(Connectivity.HasInternet())
         {
 			UIMapHandle.Instance.OnShowGiftCode();
         }

@@ -174,7 +174,7 @@ public class WatchAd : MonoBehaviour
         AudioManage.instance.PlayButtonClick();
         if ((bool)base.gameObject)
         {
-            if (SkeletonIRVExample.HasInternet())
+            if (Connectivity.HasInternet())
             {
                 AdsController.instance.ShowAdMobRewarded();
                 GameSetting.OnLogEvent("Show Ads Reward Map", 1);

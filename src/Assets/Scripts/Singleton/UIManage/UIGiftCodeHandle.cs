@@ -79,7 +79,7 @@ public class UIGiftCodeHandle : MonoBehaviour
     private void OnClickClaimButton()
     {
         AudioManage.instance.PlayButtonClick();
-        if (!SkeletonIRVExample.HasInternet())
+        if (!Connectivity.HasInternet())
         {
             UIMapHandle.Instance.OnInitUINoInternet();
             return;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public static class SkeletonIRVExample
+public static class Connectivity
 {
     public static bool HasInternet()
     {
