@@ -1,4 +1,4 @@
-// A burger kitchen upgrade bought from the map takes its coins, saves its step and progress, and the next level uses it;
+// A kitchen upgrade bought from the map takes its coins, saves its step and progress, and the next level uses it (the seafood soup pot: the soup's cook time, not its price);
 // short of coins, nothing changes and the shop opens on its coins; half the steps bought, the first gift gives its coins once.
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,19 +7,19 @@ using Object = UnityEngine.Object;
 
 public class UpgradeTests : GameTest
 {
-    void OpenBurgerUpgradesOnTheMap(int coins)
+    void OpenUpgradesOnTheMap(int coins, string kitchen = "Burger", int levels = 1)
     {
         PlayerPrefs.SetString("TutorialHC", "OK");
         PlayerPrefs.SetInt("PlayerCoins", coins);
-        StartAtMap();
-        Run("tap UIMapHandle.onShowUpgradeBurger");
+        StartAtMap(levels);
+        Run("tap UIMapHandle.onShowUpgrade" + kitchen);
         Host.Wait(1);
     }
 
     [Fact]
     public void BuyingTheCoffeeMachineTakesCoinsSavesTheStepAndSpeedsTheNextLevel()
     {
-        OpenBurgerUpgradesOnTheMap(1000);
+        OpenUpgradesOnTheMap(1000);
         Assert.Equal("Coffee Machine", Show<string>("ItemHandle.itemName"));
         Assert.Equal("500", Show<Text>("ItemHandle.txtCoin").text);
         Run("tap ItemHandle.OnClickUpgradeButton 1");
@@ -38,10 +38,27 @@ public class UpgradeTests : GameTest
         Assert.Empty(Errors);
     }
 
+    // The seafood soup pot's step cooks the soup faster; the soup's price stays at its own step.
+    [Fact]
+    public void TheSeafoodSoupPotSpeedsTheSoupAndLeavesItsPrice()
+    {
+        OpenUpgradesOnTheMap(1000, "Seafood", 46);
+        Assert.Equal("Soup Pot", Show<string>("UIUpgradeSeafood.LstItemHandle.3.itemName"));
+        Run("tap UIUpgradeSeafood.LstItemHandle.3.btnUpgrade");
+        Host.Wait(3);
+        Assert.Equal(2, PlayerPrefs.GetInt("Pan_Soup_Up"));
+        PlayLevel(46);
+        Host.Wait(5);
+        Assert.Equal(4, Scene);
+        Assert.Equal(6f, Show<float>("Common.TimeCookSoup"));
+        Assert.Equal(6, Show<int>("Common.SoupPrice"));
+        Assert.DoesNotContain(Errors, e => e.StartsWith("Exception"));
+    }
+
     [Fact]
     public void ShortOfCoinsNothingChangesAndTheShopOpens()
     {
-        OpenBurgerUpgradesOnTheMap(499);
+        OpenUpgradesOnTheMap(499);
         Run("tap ItemHandle.OnClickUpgradeButton 1");
         Host.Wait(1);
         Assert.Equal(499, GameConstan.GetCoin());
@@ -54,7 +71,7 @@ public class UpgradeTests : GameTest
     public void HalfTheStepsBoughtTheFirstGiftGivesItsCoinsOnce()
     {
         PlayerPrefs.SetInt("BURGER_UPGRADE_PROGRESS", 13);
-        OpenBurgerUpgradesOnTheMap(0);
+        OpenUpgradesOnTheMap(0);
         var gift1 = Show<Button>("UIUpgradeHandle.btnGift1");
         var gift2 = Show<Button>("UIUpgradeHandle.btnGift2");
         gift2.OnPointerClick(null);

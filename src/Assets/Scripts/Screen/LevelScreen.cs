@@ -353,7 +353,7 @@ public class LevelScreen : MonoBehaviour
                 Common.TimeCookSoup = GetDataUpgrade(4, GameSetting.Pan_Soup_Up)[0];
                 PlayerPrefs.SetFloat("TimeCookSoup", Common.TimeCookSoup);
 
-                Common.SoupPrice = GetDataUpgradeInt(11, GameSetting.Pan_Soup_Up);
+                Common.SoupPrice = GetDataUpgradeInt(12, GameSetting.Soup_Up);
                 PlayerPrefs.SetInt("SoupPrice", Common.SoupPrice);
             }
 
